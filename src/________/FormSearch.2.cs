@@ -1,0 +1,336 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Management;
+using System.Net;
+using System.Drawing.Printing;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using System.Text.RegularExpressions;
+using System.Web;
+
+namespace 上市公司公告搜索
+{
+    public partial class FormSearch : Form
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private int ParseTotalCount(string str)
+        {
+            // A page without the count pattern, or with a non-numeric group, yields 0 rather than
+            // an exception.
+            Match match = new Regex(ResourceHost.StringLookup.GetSmartString(3164)).Match(str);
+            int result = 0;
+            try
+            {
+                result = int.Parse(match.Groups[1].Value.ToString());
+            }
+            catch
+            {
+            }
+            return result;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool MatchesKeywords(string str, List<string> wordsIncluded, List<string> wordsExcluded)
+        {
+            // Every included word must appear and no excluded word may appear; empty lists impose
+            // no condition, and the checks are case-sensitive.
+            foreach (string text in wordsIncluded)
+            {
+                if (!str.Contains(text))
+                {
+                    return false;
+                }
+            }
+            foreach (string text2 in wordsExcluded)
+            {
+                if (str.Contains(text2))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private string DownloadPage(string str)
+        {
+            string html = "";
+            string errorMessage = "";
+            int index;
+            int retryCount = 0;
+            // Up to 1000 attempts, each pumping the message loop so a cancel can end the wait
+            // early with an empty result.
+            while (retryCount < 1000)
+            {
+                bool succeeded = false;
+                try
+                {
+                    WebClient webClient = new WebClient();
+                    // Once a download has succeeded, later clients bypass the system proxy.
+                    if (downloadSucceeded)
+                    {
+                        webClient.Proxy = null;
+                    }
+                    html = webClient.DownloadString(str);
+                    succeeded = true;
+                    errorMessage = "";
+                }
+                catch (Exception ex)
+                {
+                    succeeded = false;
+                    errorMessage = string.Concat(ResourceHost.StringLookup.GetSmartString(3212), str, ResourceHost.StringLookup.GetSmartString(3230), ex.ToString());
+                }
+                if (succeeded)
+                {
+                    break;
+                }
+                Application.DoEvents();
+                if (cancelRequested)
+                {
+                    return "";
+                }
+                retryCount++;
+            }
+            // The message is cleared on every success, so it is non-empty here only when all 1000
+            // attempts failed.
+            if (errorMessage.Length > 0)
+            {
+                throw new Exception(errorMessage);
+            }
+            index = html.IndexOf(ResourceHost.StringLookup.GetSmartString(3238));
+            // Only a page that begins with this marker counts as an error page; the same text
+            // further into the page does not trigger the message.
+            if (index == 0)
+            {
+                MessageBox.Show(string.Concat(this.Text, ResourceHost.StringLookup.GetSmartString(3250), str, ResourceHost.StringLookup.GetSmartString(3274)));
+                return "";
+            }
+            // The marker's index is advanced by a fixed 11 characters to skip past it; if the
+            // marker is absent IndexOf returns -1 and the cut starts at character 10 instead of
+            // failing.
+            index = html.IndexOf(ResourceHost.StringLookup.GetSmartString(3322)) + 11;
+            html = html.Substring(index);
+            index = html.IndexOf(ResourceHost.StringLookup.GetSmartString(3346));
+            html = html.Substring(0, index);
+            html = html.Replace(ResourceHost.StringLookup.GetSmartString(3362), "");
+            html = html.Replace(ResourceHost.StringLookup.GetSmartString(3368), "");
+            html = html.Replace(ResourceHost.StringLookup.GetSmartString(3374), "");
+            html = html.Replace(ResourceHost.StringLookup.GetSmartString(3380), "");
+            return html;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool PassesFilters(HunteeInfo item)
+        {
+            if (!listingRadio.Checked)
+            {
+                return false;
+            }
+            if (bodyMatchRadio.Checked)
+            {
+                // Only items dated on or before the cutoff are candidates for the already-seen
+                // check; later items always go on to matching.
+                if (!(DateTime.Parse(item.date) <= fromDate))
+                {
+                    return false;
+                }
+                return includeKeywords.Contains(item.ToString());
+            }
+            if (!(DateTime.Parse(item.date) <= expiryDate))
+            {
+                return false;
+            }
+            return exclusionList.Contains(item.ToString());
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool ShouldKeepItem(HunteeInfo item)
+        {
+            // An item that passes the filters is one already seen or outside the date window, so
+            // it is rejected here; the test is inverted on purpose.
+            if (PassesFilters(item))
+            {
+                return false;
+            }
+            bool codeMatched = MatchesCode(item.code);
+            bool textMatched = false;
+            if (bodyMatchRadio.Checked)
+            {
+                textMatched = MatchesTitle(item.title);
+            }
+            else
+            {
+                textMatched = MatchesUrl(item.url);
+            }
+            // With all types selected both code and text must match; otherwise either one is
+            // enough. Non-short-circuit operators are used, so both checks always run.
+            if (radioAllTypes.Checked)
+            {
+                return codeMatched & textMatched;
+            }
+            return codeMatched | textMatched;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ParseAnnouncements2(string html)
+        {
+            // Groups are read even when there is no match, in which case every field is empty and
+            // the item is still processed.
+            Match match = new Regex(ResourceHost.StringLookup.GetSmartString(3386) + ResourceHost.StringLookup.GetSmartString(3432) + ResourceHost.StringLookup.GetSmartString(3472) + ResourceHost.StringLookup.GetSmartString(3532) + ResourceHost.StringLookup.GetSmartString(3576)).Match(html);
+            string href = match.Groups[1].Value;
+            string title = match.Groups[3].Value;
+            string time = match.Groups[4].Value;
+            string code = match.Groups[2].Value;
+            code = ResourceHost.StringLookup.GetSmartString(3584) + code.Replace(ResourceHost.StringLookup.GetSmartString(3636), "");
+            HunteeInfo item = new HunteeInfo(href, title, time, code);
+            ProcessItem(item);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            ((LinkLabel)sender).LinkVisited = true;
+            Uri uri;
+            // Only absolute http and https links are handed to the shell, so link data of any
+            // other scheme is ignored.
+            if (Uri.TryCreate(e.Link.LinkData.ToString(), UriKind.Absolute, out uri) && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps))
+            {
+                Process.Start(uri.AbsoluteUri);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void AddResultLink(HunteeInfo item)
+        {
+            LinkLabel linkLabel = new LinkLabel();
+            linkLabel.AutoSize = true;
+            linkLabel.Text = string.Concat(new string[] { item.date, ResourceHost.StringLookup.GetSmartString(3380), item.code, ResourceHost.StringLookup.GetSmartString(3380), item.title });
+            // The whole label text is one link whose data is the item's URL.
+            linkLabel.Links.Add(0, linkLabel.Text.Length, item.url);
+            linkLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(OnLinkClicked);
+            resultsPanel.Controls.Add(linkLabel);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void CategorizeItem(HunteeInfo item)
+        {
+            // Results go to a separate list per mode, and each kept item is also shown as a link
+            // right away.
+            if (bodyMatchRadio.Checked)
+            {
+                allResults.Add(item);
+            }
+            else
+            {
+                filteredResults.Add(item);
+            }
+            AddResultLink(item);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ProcessItem(HunteeInfo item)
+        {
+            // The running earliest date is tracked per mode, so switching modes does not mix the
+            // two minimums.
+            if (bodyMatchRadio.Checked)
+            {
+                UpdateDate(item, ref earliestDate);
+            }
+            else
+            {
+                UpdateDate(item, ref filterText);
+            }
+            if (ShouldKeepItem(item))
+            {
+                CategorizeItem(item);
+            }
+            Application.DoEvents();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void UpdateDate(object item, ref string minimumDate)
+        {
+            // If the stored minimum is empty or unparsable the item's date replaces it, so the
+            // first item always seeds the value.
+            try
+            {
+                DateTime d = DateTime.Parse(minimumDate);
+                // An unparsable item date also lands in the catch and overwrites the minimum with
+                // that text.
+                if (DateTime.Parse(((HunteeInfo)item).date) < d)
+                {
+                    minimumDate = ((HunteeInfo)item).date;
+                }
+            }
+            catch
+            {
+                minimumDate = ((HunteeInfo)item).date;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ExtractItems(string str)
+        {
+            string nowHtml = new Regex(ResourceHost.StringLookup.GetSmartString(3642)).Match(str).Groups[1].Value.ToString();
+            int num = nowHtml.IndexOf(ResourceHost.StringLookup.GetSmartString(3676));
+            // Keeps the text up to and including a five-character closing marker; if the marker is
+            // missing, num is -1 and only the first four characters remain.
+            nowHtml = nowHtml.Substring(0, num + 5);
+            MatchCollection matchCollection = new Regex(ResourceHost.StringLookup.GetSmartString(3692)).Matches(nowHtml);
+            for (int i = 0; i < matchCollection.Count; i++)
+            {
+                if (cancelRequested)
+                {
+                    return;
+                }
+                string itemHtml = matchCollection[i].Value;
+                // Drops the first and last character of each match, such as the enclosing
+                // delimiters, before parsing.
+                itemHtml = itemHtml.Substring(1, itemHtml.Length - 2);
+                ParseAnnouncements2(itemHtml);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void SearchDateRange(DateTime dateStart, DateTime dateEnd)
+        {
+            string errorMessage = "";
+            int maxRetries = 1000;
+            int retryCount = 0;
+            // Retries the whole range download up to 1000 times; a partly processed range is
+            // fetched again from the start on each retry.
+            while (retryCount < maxRetries)
+            {
+                bool succeeded = true;
+                try
+                {
+                    DownloadAnnouncements(dateStart, dateEnd);
+                    succeeded = true;
+                    errorMessage = "";
+                }
+                catch (Exception ex)
+                {
+                    succeeded = false;
+                    errorMessage = string.Concat(new object[] { ResourceHost.StringLookup.GetSmartString(3212), retryCount, ResourceHost.StringLookup.GetSmartString(3230), ex.ToString() });
+                }
+                if (succeeded)
+                {
+                    break;
+                }
+                Application.DoEvents();
+                if (cancelRequested)
+                {
+                    return;
+                }
+                retryCount++;
+            }
+            // Throws only after every attempt failed; a cancel returns silently without raising.
+            if (errorMessage.Length > 0)
+            {
+                throw new Exception(errorMessage);
+            }
+        }
+    }
+}

@@ -1,0 +1,348 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+
+namespace 上市公司公告搜索
+{
+    public partial class FormSearch : System.Windows.Forms.Form
+    {
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void SearchDateRange2(System.DateTime startDate, System.DateTime stopDate)
+        {
+            System.DateTime day = startDate;
+            // The range includes both ends. If startDate is after stopDate, the loop runs zero
+            // times.
+            while (day <= stopDate)
+            {
+                // The trial cutoff is checked before the cancel flag. When the loop reaches a day
+                // past endDate without full mode, it exports what has been found so far and stops.
+                // No later day is searched.
+                if (day > endDate && !isFullRange)
+                {
+                    this.Text = string.Concat(ResourceHost.StringLookup.sVpMJ3Nesr(6516), day.ToString(ResourceHost.StringLookup.sVpMJ3Nesr(2850)), ResourceHost.StringLookup.sVpMJ3Nesr(6528));
+                    MessageBox.Show(string.Concat(ResourceHost.StringLookup.sVpMJ3Nesr(6546), endDate.ToString(ResourceHost.StringLookup.sVpMJ3Nesr(6570)), ResourceHost.StringLookup.sVpMJ3Nesr(6596)), ResourceHost.StringLookup.sVpMJ3Nesr(6654));
+                    ExportResults(null, null);
+                    return;
+                }
+                if (cancelRequested)
+                {
+                    return;
+                }
+                if (aO0eRGvUF())
+                {
+                    this.Text = string.Concat(ResourceHost.StringLookup.sVpMJ3Nesr(6724), day.ToString(ResourceHost.StringLookup.sVpMJ3Nesr(2850)), ResourceHost.StringLookup.sVpMJ3Nesr(6528));
+                    SearchDateRange(day, day);
+                }
+                // The cancel flag is checked again between the two searches. A cancel raised
+                // during the first search of a day skips the second search for that same day.
+                if (cancelRequested)
+                {
+                    return;
+                }
+                if (ipQgkCBeH())
+                {
+                    this.Text = string.Concat(ResourceHost.StringLookup.sVpMJ3Nesr(6744), day.ToString(ResourceHost.StringLookup.sVpMJ3Nesr(2850)), ResourceHost.StringLookup.sVpMJ3Nesr(6528));
+                    yBerda04F(day, day);
+                }
+                // The range is walked one day at a time. Each search is called with the same day
+                // as start and stop, so the trial check above applies to every single day.
+                day = day.AddDays(1.0);
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnLinkLabelClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
+        {
+            Process.Start(((System.Windows.Forms.LinkLabel)sender).Text);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnCancelClicked(object sender, System.EventArgs e)
+        {
+            MessageBox.Show(ResourceHost.StringLookup.sVpMJ3Nesr(6764));
+            cancelRequested = true;
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void ValidateResultsPanel()
+        {
+            if (resultsPanel.Controls.Count <= 5)
+            {
+                return;
+            }
+            // This branch is reached only when the panel holds more than five controls. It then
+            // proceeds about once in fifty calls.
+            if (new System.Random().Next(0, 50) != 10)
+            {
+                return;
+            }
+            Process.Start(ResourceHost.StringLookup.sVpMJ3Nesr(6780));
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void HandleFormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
+        {
+            ValidateResultsPanel();
+            // Settings are written on close only when the default file does not exist yet. An
+            // existing file is never overwritten here.
+            if (File.Exists(defaultFileName))
+            {
+                return;
+            }
+            SaveSettings(defaultFileName);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void SaveSettings(string path)
+        {
+            System.IO.StreamWriter writer = File.CreateText(path);
+            // Line order here must match the read order in LoadSettings: flag, keywords, company
+            // name, five check states, then one line per non-empty keyword box.
+            writer.WriteLine(agreementDone.ToString());
+            string text = "";
+            foreach (string keyword in keywordList)
+            {
+                text = string.Concat(text, keyword, ResourceHost.StringLookup.sVpMJ3Nesr(6418));
+            }
+            // The typed keyword is saved only in full mode and only if it is not already in the
+            // list. It is added without a trailing separator. LoadSettings removes empty entries,
+            // so the separator left after the last list item is harmless.
+            if (!keywordList.Contains(keywordsTextBox.Text.Trim()) && isFullRange)
+            {
+                text = text + keywordsTextBox.Text.Trim();
+            }
+            writer.WriteLine(text);
+            writer.WriteLine(companyNameBox.Text.Trim());
+            writer.WriteLine(radioAllTypes.Checked.ToString());
+            writer.WriteLine(bodyMatchRadio.Checked.ToString());
+            writer.WriteLine(listingRadio.Checked.ToString());
+            writer.WriteLine(checkBoxSecond.Checked.ToString());
+            writer.WriteLine(autoSaveCheckBox.Checked.ToString());
+            foreach (System.Windows.Forms.TextBox box in keywordBoxes)
+            {
+                string boxText = box.Text.Trim();
+                if (boxText.Length == 0)
+                {
+                    continue;
+                }
+                writer.WriteLine(boxText);
+            }
+            writer.Close();
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void LoadSettings(string path)
+        {
+            // The list and boxes are cleared before the existence check. A missing file therefore
+            // leaves empty keywords, not the previous ones.
+            keywordList.Clear();
+            using (List<System.Windows.Forms.TextBox>.Enumerator enumerator = keywordBoxes.GetEnumerator())
+            {
+                while (enumerator.MoveNext())
+                {
+                    enumerator.Current.Text = "";
+                }
+            }
+            if (!File.Exists(path))
+            {
+                return;
+            }
+            System.IO.StreamReader streamReader = new System.IO.StreamReader(path);
+            try
+            {
+                string text = streamReader.ReadLine();
+                agreementDone = bool.Parse(text);
+                char[] separator = new char[]
+                {
+                    ','
+                };
+                text = streamReader.ReadLine();
+                string[] array = text.Split(separator, System.StringSplitOptions.RemoveEmptyEntries);
+                for (int i = 0; i < array.Length; i++)
+                {
+                    string text2 = array[i];
+                    keywordList.Add(text2);
+                }
+                text = streamReader.ReadLine();
+                companyNameBox.Text = text;
+                text = streamReader.ReadLine();
+                radioAllTypes.Checked = bool.Parse(text);
+                // Each saved flag drives a pair of radio buttons. Both are set from the one line
+                // so the pair always disagrees.
+                radioFirst.Checked = !bool.Parse(text);
+                text = streamReader.ReadLine();
+                bodyMatchRadio.Checked = bool.Parse(text);
+                bodyMismatchRadio.Checked = !bool.Parse(text);
+                text = streamReader.ReadLine();
+                listingRadio.Checked = bool.Parse(text);
+                radioThird.Checked = !bool.Parse(text);
+                text = streamReader.ReadLine();
+                checkBoxSecond.Checked = bool.Parse(text);
+                text = streamReader.ReadLine();
+                autoSaveCheckBox.Checked = bool.Parse(text);
+                int num = 0;
+                // Lines beyond the number of keyword boxes are still read but dropped. Boxes that
+                // get no line stay empty because they were cleared above.
+                while ((text = streamReader.ReadLine()) != null)
+                {
+                    if (num < keywordBoxes.Count)
+                    {
+                        keywordBoxes[num].Text = text;
+                        num++;
+                    }
+                }
+            }
+            catch
+            {
+                // If a line fails to parse, the settings file is copied aside under a time-stamped
+                // name, overwriting any earlier copy with that name. Fields read before the bad
+                // line keep their loaded values. Fields after it keep whatever they held before.
+                File.Copy(path, string.Concat(new string[]
+                {
+                    ResourceHost.StringLookup.sVpMJ3Nesr(6848), 
+                    DateTime.Now.ToString(ResourceHost.StringLookup.sVpMJ3Nesr(6854)), 
+                    ResourceHost.StringLookup.sVpMJ3Nesr(6848), 
+                    path, 
+                    ResourceHost.StringLookup.sVpMJ3Nesr(6888)
+                }), true);
+            }
+            finally
+            {
+                streamReader.Close();
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private bool TryLoadLatest()
+        {
+            string str = dataFilePath;
+            bool @checked = bodyMatchRadio.Checked;
+            if (@checked)
+            {
+                str += ResourceHost.StringLookup.sVpMJ3Nesr(6898);
+                // The match mode chooses which data file is read, and which list and date it
+                // fills.
+                return TryReadEntries(str, includeKeywords, ref fromDate);
+            }
+            str += ResourceHost.StringLookup.sVpMJ3Nesr(6914);
+            return TryReadEntries(str, exclusionList, ref expiryDate);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static bool TryReadEntries(object path, System.Collections.Generic.List<string> entries, ref System.DateTime lastDate)
+        {
+            bool result;
+            // A missing file returns false and leaves the entries and lastDate untouched.
+            if (!File.Exists((string)path))
+            {
+                result = false;
+            }
+            else
+            {
+                entries.Clear();
+                StreamReader streamReader = new StreamReader((string)path);
+                bool flag = true;
+                try
+                {
+                    string text = streamReader.ReadLine();
+                    // The first line must be a date. If it does not parse, the method returns
+                    // false, and the entries list has already been cleared.
+                    lastDate = DateTime.Parse(text);
+                    while ((text = streamReader.ReadLine()) != null)
+                    {
+                        // Entries are compared after trimming, so duplicates are stored once. For
+                        // example, " abc" and "abc" give one entry.
+                        if (!entries.Contains(text.Trim()))
+                        {
+                            entries.Add(text.Trim());
+                        }
+                    }
+                    result = flag;
+                }
+                catch
+                {
+                    result = false;
+                }
+                finally
+                {
+                    streamReader.Close();
+                }
+            }
+            return result;
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnExportClicked(object sender, System.EventArgs e)
+        {
+            // There is nothing to export only when both date texts are empty. Otherwise each file
+            // is written independently and may be skipped on its own.
+            if (earliestDate == "" && filterText == "")
+            {
+                MessageBox.Show(ResourceHost.StringLookup.sVpMJ3Nesr(6934));
+                return;
+            }
+            WriteResultsFile(dataFilePath + ResourceHost.StringLookup.sVpMJ3Nesr(6898), earliestDate, allResults, fromDate, includeKeywords);
+            WriteResultsFile(dataFilePath + ResourceHost.StringLookup.sVpMJ3Nesr(6914), filterText, filteredResults, expiryDate, exclusionList);
+            MessageBox.Show(ResourceHost.StringLookup.sVpMJ3Nesr(6954));
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void WriteResultsFile(object path, object dateText, System.Collections.Generic.List<HunteeInfo> results, System.DateTime lastDate, System.Collections.Generic.List<string> entries)
+        {
+            // An empty date text writes nothing. Any earlier file at that path is left as it was.
+            if ((string)dateText != "")
+            {
+                System.IO.StreamWriter streamWriter = System.IO.File.CreateText((string)path);
+                streamWriter.WriteLine((string)dateText);
+                foreach (HunteeInfo current in results)
+                {
+                    // Only results whose date string is exactly the header date are written.
+                    // Results from other days are left out.
+                    if ((string)dateText == current.date)
+                    {
+                        streamWriter.WriteLine(current.ToString());
+                    }
+                }
+                // Stored entries are appended only when they belong to the same date as the
+                // header. Otherwise the file holds just that day's results.
+                if (lastDate == DateTime.Parse((string)dateText))
+                {
+                    foreach (string s in entries)
+                    {
+                        string value = s.ToString();
+                        streamWriter.WriteLine(value);
+                    }
+                }
+                streamWriter.Close();
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnSearchClicked(object sender, System.EventArgs e)
+        {
+            // A search needs at least one pending result list. allResults takes priority when both
+            // are non-empty.
+            if (allResults.Count == 0 && filteredResults.Count == 0)
+            {
+                MessageBox.Show(ResourceHost.StringLookup.sVpMJ3Nesr(6978));
+                return;
+            }
+            // Both buttons stay disabled until the search returns, because the search runs on the
+            // UI thread inside this handler.
+            cancelButton.Enabled = false;
+            searchButton.Enabled = false;
+            if (allResults.Count > 0)
+            {
+                RunSearchWithProgress();
+            }
+            else
+            {
+                SearchPendingHuntees();
+            }
+            cancelButton.Enabled = true;
+            searchButton.Enabled = true;
+        }
+    }
+}

@@ -1,0 +1,388 @@
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace 上市公司公告搜索
+{
+    public partial class FormSearch : Form
+    {
+        private void InitializeLayout()
+        {
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(FormSearch));
+            this.criteriaGroupBox = new GroupBox();
+            this.companyNameBox = new TextBox();
+            this.resultsGroupBox = new GroupBox();
+            this.bodyMismatchRadio = new RadioButton();
+            this.bodyMatchRadio = new RadioButton();
+            this.resultsLayout = new TableLayoutPanel();
+            this.rangeGroupBox = new GroupBox();
+            this.listingRadio = new RadioButton();
+            this.radioThird = new RadioButton();
+            this.rangeLabel = new Label();
+            this.endDatePicker = new DateTimePicker();
+            this.startDatePicker = new DateTimePicker();
+            this.resultsPanel = new FlowLayoutPanel();
+            this.searchButton = new Button();
+            this.exportButton = new Button();
+            this.optionsGroupBox = new GroupBox();
+            this.radioPanel = new Panel();
+            this.radioFirst = new RadioButton();
+            this.radioAllTypes = new RadioButton();
+            this.sourceLabel = new Label();
+            this.titleLabel = new Label();
+            this.cancelButton2 = new Button();
+            this.cancelButton = new Button();
+            this.messageLabel = new Label();
+            this.contentPanel = new Panel();
+            this.errorLabel = new Label();
+            this.keywordsTextBox = new TextBox();
+            this.tipLabel = new Label();
+            this.keywordLabel = new Label();
+            this.saveFileButton = new Button();
+            this.importButton = new Button();
+            this.fileHintLabel = new Label();
+            this.saveDialog = new SaveFileDialog();
+            this.openDialog = new OpenFileDialog();
+            this.autoSaveCheckBox = new CheckBox();
+            this.checkBoxSecond = new CheckBox();
+            this.criteriaGroupBox.SuspendLayout();
+            this.resultsGroupBox.SuspendLayout();
+            this.rangeGroupBox.SuspendLayout();
+            this.optionsGroupBox.SuspendLayout();
+            this.radioPanel.SuspendLayout();
+            this.contentPanel.SuspendLayout();
+            this.SuspendLayout();
+
+            this.criteriaGroupBox.BackColor = Color.Transparent;
+            this.criteriaGroupBox.Controls.Add(this.companyNameBox);
+            this.criteriaGroupBox.Location = new Point(19, 61);
+            this.criteriaGroupBox.Name = ResourceHost.StringLookup.GetString(8968);
+            this.criteriaGroupBox.Size = new Size(418, 71);
+            this.criteriaGroupBox.TabIndex = 2;
+            this.criteriaGroupBox.TabStop = false;
+            this.criteriaGroupBox.Text = ResourceHost.StringLookup.GetString(8990);
+
+            this.companyNameBox.Location = new Point(6, 45);
+            this.companyNameBox.Name = ResourceHost.StringLookup.GetString(9182);
+            this.companyNameBox.Size = new Size(406, 20);
+            this.companyNameBox.TabIndex = 3;
+
+            this.resultsGroupBox.BackColor = Color.Transparent;
+            this.resultsGroupBox.Controls.Add(this.bodyMismatchRadio);
+            this.resultsGroupBox.Controls.Add(this.bodyMatchRadio);
+            this.resultsGroupBox.Controls.Add(this.resultsLayout);
+            this.resultsGroupBox.Location = new Point(19, 151);
+            this.resultsGroupBox.Name = ResourceHost.StringLookup.GetString(9210);
+            this.resultsGroupBox.Size = new Size(418, 456);
+            this.resultsGroupBox.TabIndex = 3;
+            this.resultsGroupBox.TabStop = false;
+            this.resultsGroupBox.Text = ResourceHost.StringLookup.GetString(9232);
+
+            this.bodyMismatchRadio.AutoSize = true;
+            this.bodyMismatchRadio.Location = new Point(6, 86);
+            this.bodyMismatchRadio.Name = ResourceHost.StringLookup.GetString(9496);
+            this.bodyMismatchRadio.Size = new Size(343, 30);
+            this.bodyMismatchRadio.TabIndex = 1;
+            this.bodyMismatchRadio.Text = ResourceHost.StringLookup.GetString(9536);
+            this.bodyMismatchRadio.UseVisualStyleBackColor = true;
+
+            this.bodyMatchRadio.AutoSize = true;
+            this.bodyMatchRadio.Checked = true;
+            this.bodyMatchRadio.Location = new Point(6, 63);
+            this.bodyMatchRadio.Name = ResourceHost.StringLookup.GetString(9634);
+            this.bodyMatchRadio.Size = new Size(373, 17);
+            this.bodyMatchRadio.TabIndex = 1;
+            this.bodyMatchRadio.TabStop = true;
+            this.bodyMatchRadio.Text = ResourceHost.StringLookup.GetString(9670);
+            this.bodyMatchRadio.UseVisualStyleBackColor = true;
+            this.bodyMatchRadio.CheckedChanged += new System.EventHandler(this.UpdateCheckBoxState);
+
+            this.resultsLayout.CellBorderStyle = TableLayoutPanelCellBorderStyle.Single;
+            this.resultsLayout.ColumnCount = 1;
+            this.resultsLayout.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100f));
+            this.resultsLayout.Dock = DockStyle.Bottom;
+            this.resultsLayout.Location = new Point(3, 142);
+            this.resultsLayout.Name = ResourceHost.StringLookup.GetString(9732);
+            this.resultsLayout.RowCount = 10;
+            this.resultsLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
+            this.resultsLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
+            this.resultsLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
+            this.resultsLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
+            this.resultsLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
+            this.resultsLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
+            this.resultsLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
+            this.resultsLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
+            this.resultsLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
+            this.resultsLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
+            this.resultsLayout.Size = new Size(412, 311);
+            this.resultsLayout.TabIndex = 0;
+
+            this.rangeGroupBox.BackColor = Color.White;
+            this.rangeGroupBox.Controls.Add(this.listingRadio);
+            this.rangeGroupBox.Controls.Add(this.radioThird);
+            this.rangeGroupBox.Controls.Add(this.rangeLabel);
+            this.rangeGroupBox.Controls.Add(this.endDatePicker);
+            this.rangeGroupBox.Controls.Add(this.startDatePicker);
+            this.rangeGroupBox.Location = new Point(484, 38);
+            this.rangeGroupBox.Name = ResourceHost.StringLookup.GetString(9770);
+            this.rangeGroupBox.Size = new Size(418, 93);
+            this.rangeGroupBox.TabIndex = 6;
+            this.rangeGroupBox.TabStop = false;
+            this.rangeGroupBox.Text = ResourceHost.StringLookup.GetString(9792);
+
+            this.listingRadio.AutoSize = true;
+            this.listingRadio.Location = new Point(19, 26);
+            this.listingRadio.Name = ResourceHost.StringLookup.GetString(9804);
+            this.listingRadio.Size = new Size(295, 17);
+            this.listingRadio.TabIndex = 5;
+            this.listingRadio.Text = ResourceHost.StringLookup.GetString(5634);
+            this.listingRadio.UseVisualStyleBackColor = true;
+
+            this.radioThird.AutoSize = true;
+            this.radioThird.Checked = true;
+            this.radioThird.Location = new Point(19, 58);
+            this.radioThird.Name = ResourceHost.StringLookup.GetString(9858);
+            this.radioThird.Size = new Size(109, 17);
+            this.radioThird.TabIndex = 4;
+            this.radioThird.TabStop = true;
+            this.radioThird.Text = ResourceHost.StringLookup.GetString(9902);
+            this.radioThird.UseVisualStyleBackColor = true;
+
+            this.rangeLabel.AutoSize = true;
+            this.rangeLabel.Location = new Point(269, 63);
+            this.rangeLabel.Name = ResourceHost.StringLookup.GetString(434);
+            this.rangeLabel.Size = new Size(19, 13);
+            this.rangeLabel.TabIndex = 3;
+            this.rangeLabel.Text = ResourceHost.StringLookup.GetString(4518);
+
+            this.endDatePicker.Location = new Point(294, 58);
+            this.endDatePicker.Name = ResourceHost.StringLookup.GetString(9920);
+            this.endDatePicker.Size = new Size(118, 20);
+            this.endDatePicker.TabIndex = 2;
+
+            this.startDatePicker.Location = new Point(136, 58);
+            this.startDatePicker.Name = ResourceHost.StringLookup.GetString(9958);
+            this.startDatePicker.Size = new Size(118, 20);
+            this.startDatePicker.TabIndex = 2;
+
+            this.resultsPanel.AutoScroll = true;
+            this.resultsPanel.BorderStyle = BorderStyle.FixedSingle;
+            this.resultsPanel.Location = new Point(484, 188);
+            this.resultsPanel.Name = ResourceHost.StringLookup.GetString(10000);
+            this.resultsPanel.Size = new Size(418, 516);
+            this.resultsPanel.TabIndex = 7;
+
+            this.searchButton.Location = new Point(484, 137);
+            this.searchButton.Name = ResourceHost.StringLookup.GetString(10036);
+            this.searchButton.Size = new Size(75, 23);
+            this.searchButton.TabIndex = 1;
+            this.searchButton.Text = ResourceHost.StringLookup.GetString(5462);
+            this.searchButton.UseVisualStyleBackColor = true;
+            this.searchButton.Click += new System.EventHandler(this.SearchButtonClick);
+
+            this.exportButton.Enabled = false;
+            this.exportButton.Location = new Point(580, 137);
+            this.exportButton.Name = ResourceHost.StringLookup.GetString(10062);
+            this.exportButton.Size = new Size(75, 23);
+            this.exportButton.TabIndex = 2;
+            this.exportButton.Text = ResourceHost.StringLookup.GetString(10096);
+            this.exportButton.UseVisualStyleBackColor = true;
+            this.exportButton.Click += new System.EventHandler(this.OnCancelClicked);
+
+            this.optionsGroupBox.BackColor = Color.White;
+            this.optionsGroupBox.Controls.Add(this.radioPanel);
+            this.optionsGroupBox.Controls.Add(this.criteriaGroupBox);
+            this.optionsGroupBox.Controls.Add(this.resultsGroupBox);
+            this.optionsGroupBox.Location = new Point(12, 82);
+            this.optionsGroupBox.Name = ResourceHost.StringLookup.GetString(10108);
+            this.optionsGroupBox.Size = new Size(453, 622);
+            this.optionsGroupBox.TabIndex = 5;
+            this.optionsGroupBox.TabStop = false;
+            this.optionsGroupBox.Text = ResourceHost.StringLookup.GetString(10130);
+
+            this.radioPanel.BackColor = Color.Transparent;
+            this.radioPanel.Controls.Add(this.radioFirst);
+            this.radioPanel.Controls.Add(this.radioAllTypes);
+            this.radioPanel.Controls.Add(this.sourceLabel);
+            this.radioPanel.Location = new Point(19, 18);
+            this.radioPanel.Margin = new Padding(0);
+            this.radioPanel.Name = ResourceHost.StringLookup.GetString(10142);
+            this.radioPanel.Size = new Size(418, 31);
+            this.radioPanel.TabIndex = 1;
+
+            this.radioFirst.AutoSize = true;
+            this.radioFirst.Location = new Point(363, 7);
+            this.radioFirst.Name = ResourceHost.StringLookup.GetString(10158);
+            this.radioFirst.Size = new Size(37, 17);
+            this.radioFirst.TabIndex = 11;
+            this.radioFirst.Text = ResourceHost.StringLookup.GetString(10212);
+            this.radioFirst.UseVisualStyleBackColor = true;
+
+            this.radioAllTypes.AutoSize = true;
+            this.radioAllTypes.Checked = true;
+            this.radioAllTypes.Location = new Point(312, 7);
+            this.radioAllTypes.Name = ResourceHost.StringLookup.GetString(10218);
+            this.radioAllTypes.Size = new Size(37, 17);
+            this.radioAllTypes.TabIndex = 11;
+            this.radioAllTypes.TabStop = true;
+            this.radioAllTypes.Text = ResourceHost.StringLookup.GetString(10274);
+            this.radioAllTypes.UseVisualStyleBackColor = true;
+
+            this.sourceLabel.AutoSize = true;
+            this.sourceLabel.Location = new Point(7, 9);
+            this.sourceLabel.Name = ResourceHost.StringLookup.GetString(10280);
+            this.sourceLabel.Size = new Size(275, 13);
+            this.sourceLabel.TabIndex = 10;
+            this.sourceLabel.Text = ResourceHost.StringLookup.GetString(10296);
+
+            this.titleLabel.AutoSize = true;
+            this.titleLabel.Location = new Point(686, 172);
+            this.titleLabel.Name = ResourceHost.StringLookup.GetString(10350);
+            this.titleLabel.Size = new Size(55, 13);
+            this.titleLabel.TabIndex = 10;
+            this.titleLabel.Text = ResourceHost.StringLookup.GetString(10366);
+
+            this.cancelButton2.Location = new Point(686, 137);
+            this.cancelButton2.Name = ResourceHost.StringLookup.GetString(10378);
+            this.cancelButton2.Size = new Size(98, 23);
+            this.cancelButton2.TabIndex = 11;
+            this.cancelButton2.Text = ResourceHost.StringLookup.GetString(10424);
+            this.cancelButton2.UseVisualStyleBackColor = true;
+            this.cancelButton2.Click += new System.EventHandler(this.OnExportClicked);
+
+            this.cancelButton.Location = new Point(812, 137);
+            this.cancelButton.Name = ResourceHost.StringLookup.GetString(10440);
+            this.cancelButton.Size = new Size(75, 23);
+            this.cancelButton.TabIndex = 12;
+            this.cancelButton.Text = ResourceHost.StringLookup.GetString(10468);
+            this.cancelButton.UseVisualStyleBackColor = true;
+            this.cancelButton.Click += new System.EventHandler(this.OnSearchClicked);
+
+            this.messageLabel.Anchor = AnchorStyles.Left;
+            this.messageLabel.AutoSize = true;
+            this.messageLabel.Location = new Point(12, 5);
+            this.messageLabel.Name = ResourceHost.StringLookup.GetString(10480);
+            this.messageLabel.Size = new Size(346, 13);
+            this.messageLabel.TabIndex = 0;
+            this.messageLabel.Text = ResourceHost.StringLookup.GetString(10502);
+
+            this.contentPanel.BackColor = Color.White;
+            this.contentPanel.Controls.Add(this.errorLabel);
+            this.contentPanel.Controls.Add(this.keywordsTextBox);
+            this.contentPanel.Controls.Add(this.tipLabel);
+            this.contentPanel.Controls.Add(this.keywordLabel);
+            this.contentPanel.Controls.Add(this.messageLabel);
+            this.contentPanel.Location = new Point(12, 6);
+            this.contentPanel.Margin = new Padding(0);
+            this.contentPanel.Name = ResourceHost.StringLookup.GetString(10566);
+            this.contentPanel.Size = new Size(892, 23);
+            this.contentPanel.TabIndex = 10;
+
+            this.errorLabel.AutoSize = true;
+            this.errorLabel.Location = new Point(798, 5);
+            this.errorLabel.Name = ResourceHost.StringLookup.GetString(10582);
+            this.errorLabel.Size = new Size(55, 13);
+            this.errorLabel.TabIndex = 4;
+            this.errorLabel.Text = ResourceHost.StringLookup.GetString(3152);
+
+            this.keywordsTextBox.Location = new Point(692, 2);
+            this.keywordsTextBox.Name = ResourceHost.StringLookup.GetString(10602);
+            this.keywordsTextBox.Size = new Size(100, 20);
+            this.keywordsTextBox.TabIndex = 3;
+            this.keywordsTextBox.DoubleClick += new System.EventHandler(this.OpenResultFile);
+
+            this.tipLabel.AutoSize = true;
+            this.tipLabel.Location = new Point(643, 5);
+            this.tipLabel.Name = ResourceHost.StringLookup.GetString(10626);
+            this.tipLabel.Size = new Size(43, 13);
+            this.tipLabel.TabIndex = 2;
+            this.tipLabel.Text = ResourceHost.StringLookup.GetString(10642);
+
+            this.keywordLabel.AutoSize = true;
+            this.keywordLabel.Font = new Font(ResourceHost.StringLookup.GetString(90), 8.25f, FontStyle.Underline, GraphicsUnit.Point, (byte)0);
+            this.keywordLabel.ForeColor = Color.Blue;
+            this.keywordLabel.Location = new Point(410, 5);
+            this.keywordLabel.Name = ResourceHost.StringLookup.GetString(10652);
+            this.keywordLabel.Size = new Size(223, 13);
+            this.keywordLabel.TabIndex = 1;
+            this.keywordLabel.Text = ResourceHost.StringLookup.GetString(10672);
+            this.keywordLabel.Click += new System.EventHandler(this.ExportResults);
+
+            this.saveFileButton.Location = new Point(41, 40);
+            this.saveFileButton.Name = ResourceHost.StringLookup.GetString(10712);
+            this.saveFileButton.Size = new Size(93, 23);
+            this.saveFileButton.TabIndex = 13;
+            this.saveFileButton.Text = ResourceHost.StringLookup.GetString(10750);
+            this.saveFileButton.UseVisualStyleBackColor = true;
+            this.saveFileButton.Click += new System.EventHandler(this.ChooseSaveFile);
+
+            this.importButton.Location = new Point(160, 40);
+            this.importButton.Name = ResourceHost.StringLookup.GetString(10766);
+            this.importButton.Size = new Size(88, 23);
+            this.importButton.TabIndex = 13;
+            this.importButton.Text = ResourceHost.StringLookup.GetString(10804);
+            this.importButton.UseVisualStyleBackColor = true;
+            this.importButton.Click += new System.EventHandler(this.ChooseInputFile);
+
+            this.fileHintLabel.Location = new Point(277, 38);
+            this.fileHintLabel.Name = ResourceHost.StringLookup.GetString(10820);
+            this.fileHintLabel.Size = new Size(166, 30);
+            this.fileHintLabel.TabIndex = 14;
+            this.fileHintLabel.Text = ResourceHost.StringLookup.GetString(10858);
+
+            this.openDialog.FileName = ResourceHost.StringLookup.GetString(10896);
+
+            this.autoSaveCheckBox.AutoSize = true;
+            this.autoSaveCheckBox.Location = new Point(799, 165);
+            this.autoSaveCheckBox.Name = ResourceHost.StringLookup.GetString(10930);
+            this.autoSaveCheckBox.Size = new Size(100, 17);
+            this.autoSaveCheckBox.TabIndex = 15;
+            this.autoSaveCheckBox.Text = ResourceHost.StringLookup.GetString(10964);
+            this.autoSaveCheckBox.UseVisualStyleBackColor = true;
+
+            this.checkBoxSecond.AutoSize = true;
+            this.checkBoxSecond.Location = new Point(484, 165);
+            this.checkBoxSecond.Name = ResourceHost.StringLookup.GetString(10988);
+            this.checkBoxSecond.Size = new Size(170, 17);
+            this.checkBoxSecond.TabIndex = 16;
+            this.checkBoxSecond.Text = ResourceHost.StringLookup.GetString(11036);
+            this.checkBoxSecond.UseVisualStyleBackColor = true;
+
+            this.AutoScaleMode = AutoScaleMode.None;
+            this.ClientSize = new Size(913, 716);
+            this.Controls.Add(this.checkBoxSecond);
+            this.Controls.Add(this.autoSaveCheckBox);
+            this.Controls.Add(this.fileHintLabel);
+            this.Controls.Add(this.importButton);
+            this.Controls.Add(this.saveFileButton);
+            this.Controls.Add(this.contentPanel);
+            this.Controls.Add(this.cancelButton);
+            this.Controls.Add(this.cancelButton2);
+            this.Controls.Add(this.titleLabel);
+            this.Controls.Add(this.optionsGroupBox);
+            this.Controls.Add(this.exportButton);
+            this.Controls.Add(this.searchButton);
+            this.Controls.Add(this.resultsPanel);
+            this.Controls.Add(this.rangeGroupBox);
+            this.Icon = (Icon)resources.GetObject(ResourceHost.StringLookup.GetString(11064));
+            this.Name = ResourceHost.StringLookup.GetString(11088);
+            this.StartPosition = FormStartPosition.CenterScreen;
+            this.Text = ResourceHost.StringLookup.GetString(11112);
+            this.FormClosing += new FormClosingEventHandler(this.HandleFormClosing);
+            this.Load += new System.EventHandler(this.OnFormLoad);
+            this.criteriaGroupBox.ResumeLayout(false);
+            this.criteriaGroupBox.PerformLayout();
+            this.resultsGroupBox.ResumeLayout(false);
+            this.resultsGroupBox.PerformLayout();
+            this.rangeGroupBox.ResumeLayout(false);
+            this.rangeGroupBox.PerformLayout();
+            this.optionsGroupBox.ResumeLayout(false);
+            this.radioPanel.ResumeLayout(false);
+            this.radioPanel.PerformLayout();
+            this.contentPanel.ResumeLayout(false);
+            this.contentPanel.PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+    }
+}
