@@ -27,5 +27,7 @@ namespace Bootstrap
 		}
 
 		private static bool warmedUp;
+
+		partial void InitializeInstance(Bootstrapper instance);
 	}
 }

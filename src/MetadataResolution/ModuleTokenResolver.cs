@@ -72,5 +72,7 @@ namespace MetadataResolution
 		/// it.
 		/// </summary>
 		internal static ModuleHandle CurrentModuleHandle;
+
+		partial void InitializeInstance(ModuleTokenResolver instance);
 	}
 }

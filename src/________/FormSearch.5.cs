@@ -30,7 +30,7 @@ namespace 上市公司公告搜索
                 {
                     return;
                 }
-                if (aO0eRGvUF())
+                if (ReturnTrue())
                 {
                     this.Text = string.Concat(ResourceHost.StringLookup.sVpMJ3Nesr(6724), day.ToString(ResourceHost.StringLookup.sVpMJ3Nesr(2850)), ResourceHost.StringLookup.sVpMJ3Nesr(6528));
                     SearchDateRange(day, day);
@@ -41,10 +41,10 @@ namespace 上市公司公告搜索
                 {
                     return;
                 }
-                if (ipQgkCBeH())
+                if (ReturnTrue())
                 {
                     this.Text = string.Concat(ResourceHost.StringLookup.sVpMJ3Nesr(6744), day.ToString(ResourceHost.StringLookup.sVpMJ3Nesr(2850)), ResourceHost.StringLookup.sVpMJ3Nesr(6528));
-                    yBerda04F(day, day);
+                    ReadIOListFromNet(day, day);
                 }
                 // The range is walked one day at a time. Each search is called with the same day
                 // as start and stop, so the trial check above applies to every single day.

@@ -65,7 +65,7 @@ namespace 上市公司公告搜索
         private TextBox keywordsTextBox;
         private Label tipLabel;
         private Label errorLabel;
-        private Button extraButton;
+        private Button saveFileButton;
         private Button importButton;
         private Label fileHintLabel;
         private SaveFileDialog saveDialog;
@@ -178,7 +178,7 @@ namespace 上市公司公告搜索
 
         private void OnFormLoad(object sender, EventArgs e)
         {
-            LoadDefaultFile(defaultFileName);
+            LoadSettings(defaultFileName);
             // The default search range is from now to the same time tomorrow.
             startDatePicker.Value = DateTime.Now;
             endDatePicker.Value = DateTime.Now.AddDays(1);
