@@ -54,6 +54,58 @@ namespace 上市公司公告搜索
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool MatchesCode(string code)
+        {
+            // The company box lists codes separated by spaces or commas; an empty box sets no
+            // condition.
+            string[] codes = companyNameBox.Text.Split(new char[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries);
+            return codes.Length == 0 || codes.Contains(code);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool MatchesTitle(string title)
+        {
+            // Each filled keyword box is one condition: its words must appear, and its words that
+            // start with '-' must not. Any one box is enough; with no box filled there is no
+            // condition.
+            bool anyFilled = false;
+            foreach (TextBox box in keywordBoxes)
+            {
+                string[] words = box.Text.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                if (words.Length == 0)
+                {
+                    continue;
+                }
+                anyFilled = true;
+                List<string> included = new List<string>();
+                List<string> excluded = new List<string>();
+                foreach (string word in words)
+                {
+                    if (word.StartsWith("-"))
+                    {
+                        excluded.Add(word.Substring(1));
+                    }
+                    else
+                    {
+                        included.Add(word);
+                    }
+                }
+                if (MatchesKeywords(title, included, excluded))
+                {
+                    return true;
+                }
+            }
+            return !anyFilled;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool MatchesUrl(string url)
+        {
+            // The title is carried UTF-8-encoded in the URL.
+            return MatchesTitle(HttpUtility.UrlDecode(url, System.Text.Encoding.UTF8));
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
         private string DownloadPage(string str)
         {
             string html = "";

@@ -69,6 +69,16 @@ namespace 上市公司公告搜索
         }
 
         /// <summary>
+        /// Appends the message, with the time, as one line to the log file in the program's folder.
+        /// </summary>
+        /// <param name="message"></param>
+        private void Log(string message)
+        {
+            File.AppendAllText(Path.Combine(Application.StartupPath, "log.txt"),
+                DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + message + Environment.NewLine);
+        }
+
+        /// <summary>
         /// 获取页数最大值
         /// </summary>
         /// <param name="str"></param>
