@@ -44,7 +44,7 @@ namespace
                     client.DownloadFile(info.url, tempPath);
                     if (autoSaveCheckBox.Checked == true)
                     {
-                        SaveTextToFile(tempPath, savePath, info.url);
+                        SaveTextToFile(ExtractPdfText(tempPath), savePath, info.url);
                     }
                     // This is set only after the optional save finishes, so downloaded means both
                     // steps succeeded.
