@@ -60,7 +60,11 @@ namespace
                 Thread.Sleep(100);
                 attempt = attempt + 1;
             }
-            File.Copy(tempPath, copyPath, true);
+            // Only a finished download has left this announcement's file to copy.
+            if (downloaded == true)
+            {
+                File.Copy(tempPath, copyPath, true);
+            }
             record = $"{""}";
             record = record + $"{""}" + info.date + $"{""}";
             record = record + $"{""}" + info.code + $"{""}";

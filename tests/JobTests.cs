@@ -153,11 +153,14 @@ public class JobTests : FormTest
     }
 
     [Fact]
-    public void ReportWithNoResultsWritesNothing()
+    public void ReportNeedsResultsAndPassesOnAFailedTextSave()
     {
         Click("OnSearchClicked");
         Assert.Contains("6978", Shown());
         Assert.Empty(Directory.GetFileSystemEntries("."));
+
+        // The download's retry and its failure record rest on a failed save being reported.
+        Assert.ThrowsAny<IOException>(() => Call("SaveTextToFile", "text", Path.Combine("missing", "a.txt"), "u"));
     }
 
     [Fact]

@@ -143,6 +143,8 @@ namespace 上市公司公告搜索
 			}
 			catch
 			{
+				// Passed on, so that the caller counts a failed save as a failed download.
+				throw;
 			}
 		}
 		private static string ExtractPdfText(object o)
