@@ -60,6 +60,7 @@ namespace
                 Thread.Sleep(100);
                 attempt = attempt + 1;
             }
+            client.Dispose();
             // Only a finished download has left this announcement's file to copy.
             if (downloaded == true)
             {

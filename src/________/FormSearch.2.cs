@@ -119,13 +119,15 @@ namespace 上市公司公告搜索
                 bool succeeded = false;
                 try
                 {
-                    WebClient webClient = new WebClient();
-                    // Once a download has succeeded, later clients bypass the system proxy.
-                    if (downloadSucceeded)
+                    using (WebClient webClient = new WebClient())
                     {
-                        webClient.Proxy = null;
+                        // Once a download has succeeded, later clients bypass the system proxy.
+                        if (downloadSucceeded)
+                        {
+                            webClient.Proxy = null;
+                        }
+                        html = webClient.DownloadString(str);
                     }
-                    html = webClient.DownloadString(str);
                     succeeded = true;
                     errorMessage = "";
                 }

@@ -189,11 +189,13 @@ namespace 上市公司公告搜索
             postData = postData + dtStart.ToString("yyyy-MM-dd") + @"&enddate=";
             postData = postData + dtEnd.ToString("yyyy-MM-dd") + "&pageSize=30";
             byte[] data = coder.GetBytes(postData);
-            Stream reqStream = netRequest.GetRequestStream();
-            reqStream.Write(data, 0, data.Length);
-            // The body must be written and the stream closed before GetResponse, or the request is
-            // not complete.
-            reqStream.Close();
+            using (Stream reqStream = netRequest.GetRequestStream())
+            {
+                reqStream.Write(data, 0, data.Length);
+                // The body must be written and the stream closed before GetResponse, or the request is
+                // not complete.
+                reqStream.Close();
+            }
 
             string sNetSource = "";
             using (WebResponse response = netRequest.GetResponse())

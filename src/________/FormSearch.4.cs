@@ -137,13 +137,15 @@ namespace 上市公司公告搜索
                 try
                 {
                     string sUrl = string.Concat(new object[] { ResourceHost.StringLookup.sVpMJ3Nesr(5734), page, ResourceHost.StringLookup.sVpMJ3Nesr(5928), day.ToString(ResourceHost.StringLookup.sVpMJ3Nesr(2850)) });
-                    wClient = new WebClient();
-                    if (downloadSucceeded)
+                    using (wClient = new WebClient())
                     {
-                        // Once downloadSucceeded is set, requests bypass the default proxy.
-                        wClient.Proxy = null;
+                        if (downloadSucceeded)
+                        {
+                            // Once downloadSucceeded is set, requests bypass the default proxy.
+                            wClient.Proxy = null;
+                        }
+                        content = wClient.DownloadString(sUrl);
                     }
-                    content = wClient.DownloadString(sUrl);
                     ok = true;
                     err = "";
                 }

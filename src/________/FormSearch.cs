@@ -99,22 +99,24 @@ namespace 上市公司公告搜索
 
         private void LoadCodeMap(bool useSystemProxy)
         {
-            WebClient wc = new WebClient();
-            if (!useSystemProxy)
-                wc.Proxy = null;
-
-            // Splitting on both '|' and '"' with RemoveEmptyEntries means the record positions
-            // depend on the exact response format.
-            String[] lines = wc.DownloadString(ResourceHost.StringLookup.sVpMJ3Nesr(2700)).Split(
-                new char[] { '|', '"' }, StringSplitOptions.RemoveEmptyEntries);
-            // Takes every third token from index 1 and never the last token. A token with fewer
-            // than two '-' makes item[2] throw, which counts as a failed load and triggers the
-            // proxy retry.
-            for (int i = 1; i < lines.Length - 1; i += 3)
+            using (WebClient wc = new WebClient())
             {
-                String[] item = lines[i].Split(new char[] { '-' });
-                // If the same key appears twice, the later entry replaces the earlier one.
-                codeLookup[item[2]] = item[1];
+                if (!useSystemProxy)
+                    wc.Proxy = null;
+
+                // Splitting on both '|' and '"' with RemoveEmptyEntries means the record positions
+                // depend on the exact response format.
+                String[] lines = wc.DownloadString(ResourceHost.StringLookup.sVpMJ3Nesr(2700)).Split(
+                    new char[] { '|', '"' }, StringSplitOptions.RemoveEmptyEntries);
+                // Takes every third token from index 1 and never the last token. A token with fewer
+                // than two '-' makes item[2] throw, which counts as a failed load and triggers the
+                // proxy retry.
+                for (int i = 1; i < lines.Length - 1; i += 3)
+                {
+                    String[] item = lines[i].Split(new char[] { '-' });
+                    // If the same key appears twice, the later entry replaces the earlier one.
+                    codeLookup[item[2]] = item[1];
+                }
             }
         }
 
