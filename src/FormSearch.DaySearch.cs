@@ -21,7 +21,7 @@ namespace 上市公司公告搜索
                 // Listing mode needs the latest stored data. Without it the search does not start.
                 if (!TryLoadLatest())
                 {
-                    MessageBox.Show(ResourceHost.StringLookup.sVpMJ3Nesr(5372));
+                    MessageBox.Show(ResourceHost.StringLookup.GetString(5372));
                     return;
                 }
                 // In listing mode the picker dates are ignored. The start comes from fromDate or
@@ -37,7 +37,7 @@ namespace 上市公司公告搜索
                 DateTime now = DateTime.Now;
                 // Because end is exclusive, tomorrow's date makes today the last day searched.
                 end = now.AddDays(1);
-                listingRadio.Text = begin.ToString(ResourceHost.StringLookup.sVpMJ3Nesr(2850)) + ResourceHost.StringLookup.sVpMJ3Nesr(5414);
+                listingRadio.Text = begin.ToString(ResourceHost.StringLookup.GetString(2850)) + ResourceHost.StringLookup.GetString(5414);
             }
 
             // Buttons and mode radios stay locked while the search runs. This matters because the
@@ -49,7 +49,7 @@ namespace 上市公司公告搜索
             exportButton.Enabled = true;
             bodyMatchRadio.Enabled = false;
             bodyMismatchRadio.Enabled = false;
-            this.Text = ResourceHost.StringLookup.sVpMJ3Nesr(5462);
+            this.Text = ResourceHost.StringLookup.GetString(5462);
             resultsPanel.Controls.Clear();
             // Resets the cancel flag and previous results so each run starts empty.
             cancelRequested = false;
@@ -61,13 +61,13 @@ namespace 上市公司公告搜索
             try
             {
                 RunSearch(begin, end);
-                strMsg = ResourceHost.StringLookup.sVpMJ3Nesr(5474);
-                this.Text = ResourceHost.StringLookup.sVpMJ3Nesr(5490);
+                strMsg = ResourceHost.StringLookup.GetString(5474);
+                this.Text = ResourceHost.StringLookup.GetString(5490);
             }
             catch (Exception ex)
             {
-                strMsg = this.Text + ResourceHost.StringLookup.sVpMJ3Nesr(5536) + ex.Message + ResourceHost.StringLookup.sVpMJ3Nesr(5548);
-                this.Text = ResourceHost.StringLookup.sVpMJ3Nesr(5580);
+                strMsg = this.Text + ResourceHost.StringLookup.GetString(5536) + ex.Message + ResourceHost.StringLookup.GetString(5548);
+                this.Text = ResourceHost.StringLookup.GetString(5580);
             }
             // This restore runs after both success and failure, because the catch handles every
             // exception.
@@ -77,7 +77,7 @@ namespace 上市公司公告搜索
             exportButton.Enabled = false;
             bodyMatchRadio.Enabled = true;
             bodyMismatchRadio.Enabled = true;
-            listingRadio.Text = ResourceHost.StringLookup.sVpMJ3Nesr(5634);
+            listingRadio.Text = ResourceHost.StringLookup.GetString(5634);
             // When checkBoxSecond is checked, the search is started again instead of showing the
             // result message.
             if (checkBoxSecond.Checked)
@@ -106,7 +106,7 @@ namespace 上市公司公告搜索
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private int ParsePageCount(string content)
         {
-            Match match = new Regex(ResourceHost.StringLookup.sVpMJ3Nesr(5686)).Match(content);
+            Match match = new Regex(ResourceHost.StringLookup.GetString(5686)).Match(content);
             int pageCount = 1;
             try
             {
@@ -136,7 +136,7 @@ namespace 上市公司公告搜索
                 bool ok = true;
                 try
                 {
-                    string sUrl = string.Concat(new object[] { ResourceHost.StringLookup.sVpMJ3Nesr(5734), page, ResourceHost.StringLookup.sVpMJ3Nesr(5928), day.ToString(ResourceHost.StringLookup.sVpMJ3Nesr(2850)) });
+                    string sUrl = string.Concat(new object[] { ResourceHost.StringLookup.GetString(5734), page, ResourceHost.StringLookup.GetString(5928), day.ToString(ResourceHost.StringLookup.GetString(2850)) });
                     using (wClient = new WebClient())
                     {
                         if (downloadSucceeded)
@@ -152,7 +152,7 @@ namespace 上市公司公告搜索
                 catch (Exception ex)
                 {
                     ok = false;
-                    err = string.Concat(new object[] { ResourceHost.StringLookup.sVpMJ3Nesr(3212), times, ResourceHost.StringLookup.sVpMJ3Nesr(3230), ex.ToString() });
+                    err = string.Concat(new object[] { ResourceHost.StringLookup.GetString(3212), times, ResourceHost.StringLookup.GetString(3230), ex.ToString() });
                 }
                 if (ok)
                 {
@@ -181,8 +181,8 @@ namespace 上市公司公告搜索
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ParseAnnouncements(string content, DateTime day)
         {
-            Match match = new Regex(ResourceHost.StringLookup.sVpMJ3Nesr(6026) + ResourceHost.StringLookup.sVpMJ3Nesr(3576)).Match(content);
-            string time = day.ToString(ResourceHost.StringLookup.sVpMJ3Nesr(2850));
+            Match match = new Regex(ResourceHost.StringLookup.GetString(6026) + ResourceHost.StringLookup.GetString(3576)).Match(content);
+            string time = day.ToString(ResourceHost.StringLookup.GetString(2850));
             string part1 = match.Groups[1].Value;
             string part2 = match.Groups[2].Value;
             string part3 = match.Groups[3].Value;
@@ -190,11 +190,11 @@ namespace 上市公司公告搜索
             // encoding whatever form the page used.
             string title = HttpUtility.UrlDecode(match.Groups[4].Value, Encoding.UTF8).Trim();
             string encodedTitle = HttpUtility.UrlEncode(Encoding.UTF8.GetBytes(title));
-            string address = string.Concat(new string[] { ResourceHost.StringLookup.sVpMJ3Nesr(6326), part3, ResourceHost.StringLookup.sVpMJ3Nesr(6412), part2, ResourceHost.StringLookup.sVpMJ3Nesr(6418), encodedTitle, ResourceHost.StringLookup.sVpMJ3Nesr(6424) });
+            string address = string.Concat(new string[] { ResourceHost.StringLookup.GetString(6326), part3, ResourceHost.StringLookup.GetString(6412), part2, ResourceHost.StringLookup.GetString(6418), encodedTitle, ResourceHost.StringLookup.GetString(6424) });
             // The window title is changed only while this item is processed. It is restored
             // afterwards so the next item starts from the same page/day text.
             string oldText = this.Text;
-            this.Text = this.Text + ResourceHost.StringLookup.sVpMJ3Nesr(6438) + part1 + ResourceHost.StringLookup.sVpMJ3Nesr(6456);
+            this.Text = this.Text + ResourceHost.StringLookup.GetString(6438) + part1 + ResourceHost.StringLookup.GetString(6456);
             HunteeInfo info = new HunteeInfo(time, part3, part1, address);
             ProcessItem(info);
             this.Text = oldText;
@@ -204,7 +204,7 @@ namespace 上市公司公告搜索
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ParseAllPages(string content, DateTime day)
         {
-            MatchCollection matches = new Regex(ResourceHost.StringLookup.sVpMJ3Nesr(6468)).Matches(content);
+            MatchCollection matches = new Regex(ResourceHost.StringLookup.GetString(6468)).Matches(content);
             for (int i = 0; i < matches.Count; i++)
             {
                 // Checked before every item, so a cancel stops a page part-way and keeps the items
@@ -228,12 +228,12 @@ namespace 上市公司公告搜索
             while (true)
             {
                 page++;
-                this.Text = string.Concat(new object[] { baseText, ResourceHost.StringLookup.sVpMJ3Nesr(5338), page, ResourceHost.StringLookup.sVpMJ3Nesr(5344) });
+                this.Text = string.Concat(new object[] { baseText, ResourceHost.StringLookup.GetString(5338), page, ResourceHost.StringLookup.GetString(5344) });
                 // The count is only known after the first download, so page 1 shows just its
                 // number. Later pages show "page / total" using the count from the previous page.
                 if (totalPage > 0)
                 {
-                    this.Text = string.Concat(new object[] { this.Text, ResourceHost.StringLookup.sVpMJ3Nesr(5358), totalPage, ResourceHost.StringLookup.sVpMJ3Nesr(5366) });
+                    this.Text = string.Concat(new object[] { this.Text, ResourceHost.StringLookup.GetString(5358), totalPage, ResourceHost.StringLookup.GetString(5366) });
                 }
                 totalPage = DownloadPage(day, page);
                 if (cancelRequested)
@@ -262,8 +262,8 @@ namespace 上市公司公告搜索
                 // exports what has been collected and stops, unless isFullRange is set.
                 if (day > endDate && !isFullRange)
                 {
-                    this.Text = ResourceHost.StringLookup.sVpMJ3Nesr(6516) + day.ToString(ResourceHost.StringLookup.sVpMJ3Nesr(2850)) + ResourceHost.StringLookup.sVpMJ3Nesr(6528);
-                    MessageBox.Show(ResourceHost.StringLookup.sVpMJ3Nesr(6546) + endDate.ToString(ResourceHost.StringLookup.sVpMJ3Nesr(6570)) + ResourceHost.StringLookup.sVpMJ3Nesr(6596), ResourceHost.StringLookup.sVpMJ3Nesr(6654));
+                    this.Text = ResourceHost.StringLookup.GetString(6516) + day.ToString(ResourceHost.StringLookup.GetString(2850)) + ResourceHost.StringLookup.GetString(6528);
+                    MessageBox.Show(ResourceHost.StringLookup.GetString(6546) + endDate.ToString(ResourceHost.StringLookup.GetString(6570)) + ResourceHost.StringLookup.GetString(6596), ResourceHost.StringLookup.GetString(6654));
                     ExportResults(null, null);
                     return;
                 }
@@ -271,7 +271,7 @@ namespace 上市公司公告搜索
                 {
                     return;
                 }
-                this.Text = ResourceHost.StringLookup.sVpMJ3Nesr(6670) + day.ToString(ResourceHost.StringLookup.sVpMJ3Nesr(2850)) + ResourceHost.StringLookup.sVpMJ3Nesr(6702);
+                this.Text = ResourceHost.StringLookup.GetString(6670) + day.ToString(ResourceHost.StringLookup.GetString(2850)) + ResourceHost.StringLookup.GetString(6702);
                 FetchPages(day);
                 day = day.AddDays(1);
             }

@@ -19,7 +19,7 @@ namespace 上市公司公告搜索
         {
             // A page without the count pattern, or with a non-numeric group, yields 0 rather than
             // an exception.
-            Match match = new Regex(ResourceHost.StringLookup.GetSmartString(3164)).Match(str);
+            Match match = new Regex(ResourceHost.StringLookup.GetString(3164)).Match(str);
             int result = 0;
             try
             {
@@ -134,7 +134,7 @@ namespace 上市公司公告搜索
                 catch (Exception ex)
                 {
                     succeeded = false;
-                    errorMessage = string.Concat(ResourceHost.StringLookup.GetSmartString(3212), str, ResourceHost.StringLookup.GetSmartString(3230), ex.ToString());
+                    errorMessage = string.Concat(ResourceHost.StringLookup.GetString(3212), str, ResourceHost.StringLookup.GetString(3230), ex.ToString());
                 }
                 if (succeeded)
                 {
@@ -153,25 +153,25 @@ namespace 上市公司公告搜索
             {
                 throw new Exception(errorMessage);
             }
-            index = html.IndexOf(ResourceHost.StringLookup.GetSmartString(3238));
+            index = html.IndexOf(ResourceHost.StringLookup.GetString(3238));
             // Only a page that begins with this marker counts as an error page; the same text
             // further into the page does not trigger the message.
             if (index == 0)
             {
-                MessageBox.Show(string.Concat(this.Text, ResourceHost.StringLookup.GetSmartString(3250), str, ResourceHost.StringLookup.GetSmartString(3274)));
+                MessageBox.Show(string.Concat(this.Text, ResourceHost.StringLookup.GetString(3250), str, ResourceHost.StringLookup.GetString(3274)));
                 return "";
             }
             // The marker's index is advanced by a fixed 11 characters to skip past it; if the
             // marker is absent IndexOf returns -1 and the cut starts at character 10 instead of
             // failing.
-            index = html.IndexOf(ResourceHost.StringLookup.GetSmartString(3322)) + 11;
+            index = html.IndexOf(ResourceHost.StringLookup.GetString(3322)) + 11;
             html = html.Substring(index);
-            index = html.IndexOf(ResourceHost.StringLookup.GetSmartString(3346));
+            index = html.IndexOf(ResourceHost.StringLookup.GetString(3346));
             html = html.Substring(0, index);
-            html = html.Replace(ResourceHost.StringLookup.GetSmartString(3362), "");
-            html = html.Replace(ResourceHost.StringLookup.GetSmartString(3368), "");
-            html = html.Replace(ResourceHost.StringLookup.GetSmartString(3374), "");
-            html = html.Replace(ResourceHost.StringLookup.GetSmartString(3380), "");
+            html = html.Replace(ResourceHost.StringLookup.GetString(3362), "");
+            html = html.Replace(ResourceHost.StringLookup.GetString(3368), "");
+            html = html.Replace(ResourceHost.StringLookup.GetString(3374), "");
+            html = html.Replace(ResourceHost.StringLookup.GetString(3380), "");
             return html;
         }
 
@@ -232,12 +232,12 @@ namespace 上市公司公告搜索
         {
             // Groups are read even when there is no match, in which case every field is empty and
             // the item is still processed.
-            Match match = new Regex(ResourceHost.StringLookup.GetSmartString(3386) + ResourceHost.StringLookup.GetSmartString(3432) + ResourceHost.StringLookup.GetSmartString(3472) + ResourceHost.StringLookup.GetSmartString(3532) + ResourceHost.StringLookup.GetSmartString(3576)).Match(html);
+            Match match = new Regex(ResourceHost.StringLookup.GetString(3386) + ResourceHost.StringLookup.GetString(3432) + ResourceHost.StringLookup.GetString(3472) + ResourceHost.StringLookup.GetString(3532) + ResourceHost.StringLookup.GetString(3576)).Match(html);
             string href = match.Groups[1].Value;
             string title = match.Groups[3].Value;
             string time = match.Groups[4].Value;
             string code = match.Groups[2].Value;
-            code = ResourceHost.StringLookup.GetSmartString(3584) + code.Replace(ResourceHost.StringLookup.GetSmartString(3636), "");
+            code = ResourceHost.StringLookup.GetString(3584) + code.Replace(ResourceHost.StringLookup.GetString(3636), "");
             HunteeInfo item = new HunteeInfo(href, title, time, code);
             ProcessItem(item);
         }
@@ -260,7 +260,7 @@ namespace 上市公司公告搜索
         {
             LinkLabel linkLabel = new LinkLabel();
             linkLabel.AutoSize = true;
-            linkLabel.Text = string.Concat(new string[] { item.date, ResourceHost.StringLookup.GetSmartString(3380), item.code, ResourceHost.StringLookup.GetSmartString(3380), item.title });
+            linkLabel.Text = string.Concat(new string[] { item.date, ResourceHost.StringLookup.GetString(3380), item.code, ResourceHost.StringLookup.GetString(3380), item.title });
             // The whole label text is one link whose data is the item's URL.
             linkLabel.Links.Add(0, linkLabel.Text.Length, item.url);
             linkLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(OnLinkClicked);
@@ -327,12 +327,12 @@ namespace 上市公司公告搜索
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ExtractItems(string str)
         {
-            string nowHtml = new Regex(ResourceHost.StringLookup.GetSmartString(3642)).Match(str).Groups[1].Value.ToString();
-            int num = nowHtml.IndexOf(ResourceHost.StringLookup.GetSmartString(3676));
+            string nowHtml = new Regex(ResourceHost.StringLookup.GetString(3642)).Match(str).Groups[1].Value.ToString();
+            int num = nowHtml.IndexOf(ResourceHost.StringLookup.GetString(3676));
             // Keeps the text up to and including a five-character closing marker; if the marker is
             // missing, num is -1 and only the first four characters remain.
             nowHtml = nowHtml.Substring(0, num + 5);
-            MatchCollection matchCollection = new Regex(ResourceHost.StringLookup.GetSmartString(3692)).Matches(nowHtml);
+            MatchCollection matchCollection = new Regex(ResourceHost.StringLookup.GetString(3692)).Matches(nowHtml);
             for (int i = 0; i < matchCollection.Count; i++)
             {
                 if (cancelRequested)
@@ -367,7 +367,7 @@ namespace 上市公司公告搜索
                 catch (Exception ex)
                 {
                     succeeded = false;
-                    errorMessage = string.Concat(new object[] { ResourceHost.StringLookup.GetSmartString(3212), retryCount, ResourceHost.StringLookup.GetSmartString(3230), ex.ToString() });
+                    errorMessage = string.Concat(new object[] { ResourceHost.StringLookup.GetString(3212), retryCount, ResourceHost.StringLookup.GetString(3230), ex.ToString() });
                 }
                 if (succeeded)
                 {

@@ -20,7 +20,7 @@ namespace 上市公司公告搜索
 			// The sort order comes from HunteeInfo's own comparison; grouping below scans every
 			// later entry, so it does not depend on matching codes being adjacent.
 			list.Sort();
-			string path = ResourceHost.StringLookup.sVpMJ3Nesr(6996);
+			string path = ResourceHost.StringLookup.GetString(6996);
 			// A plain file at the output path would make CreateDirectory fail, so it is removed
 			// first.
 			if (File.Exists(path))
@@ -32,7 +32,7 @@ namespace 上市公司公告搜索
 				Directory.CreateDirectory(path);
 			}
 			string text = File.ReadAllText(this.accountName);
-			text = text.Replace(ResourceHost.StringLookup.sVpMJ3Nesr(7024), this.baseUrl);
+			text = text.Replace(ResourceHost.StringLookup.GetString(7024), this.baseUrl);
 			string text2 = "";
 			for (int i = 0; i < list.Count; i++)
 			{
@@ -56,17 +56,17 @@ namespace 上市公司公告搜索
 					// quadratic in the number of results.
 					Application.DoEvents();
 				}
-				text2 += ResourceHost.StringLookup.sVpMJ3Nesr(7040);
+				text2 += ResourceHost.StringLookup.GetString(7040);
 			}
-			text = text.Replace(ResourceHost.StringLookup.sVpMJ3Nesr(7210), text2);
-			text = text.Replace(ResourceHost.StringLookup.sVpMJ3Nesr(7226), ResourceHost.StringLookup.sVpMJ3Nesr(7238) + DateTime.Now.ToString(ResourceHost.StringLookup.sVpMJ3Nesr(7264)));
+			text = text.Replace(ResourceHost.StringLookup.GetString(7210), text2);
+			text = text.Replace(ResourceHost.StringLookup.GetString(7226), ResourceHost.StringLookup.GetString(7238) + DateTime.Now.ToString(ResourceHost.StringLookup.GetString(7264)));
 			// The file name takes its timestamp from the same format as the report header, so a
 			// report and its name stay matched.
-			string path2 = path + ResourceHost.StringLookup.sVpMJ3Nesr(7296) + DateTime.Now.ToString(ResourceHost.StringLookup.sVpMJ3Nesr(7264)) + ResourceHost.StringLookup.sVpMJ3Nesr(7322);
+			string path2 = path + ResourceHost.StringLookup.GetString(7296) + DateTime.Now.ToString(ResourceHost.StringLookup.GetString(7264)) + ResourceHost.StringLookup.GetString(7322);
 			StreamWriter streamWriter = new StreamWriter(path2);
 			streamWriter.Write(text);
 			streamWriter.Close();
-			this.Text = ResourceHost.StringLookup.sVpMJ3Nesr(7334);
+			this.Text = ResourceHost.StringLookup.GetString(7334);
 			Process.Start(path2);
 		}
 		private void RunSearchWithProgress()
@@ -77,7 +77,7 @@ namespace 上市公司公告搜索
 				list.Add(current);
 			}
 			list.Sort();
-			string path = ResourceHost.StringLookup.sVpMJ3Nesr(6996);
+			string path = ResourceHost.StringLookup.GetString(6996);
 			if (File.Exists(path))
 			{
 				File.Delete(path);
@@ -87,7 +87,7 @@ namespace 上市公司公告搜索
 				Directory.CreateDirectory(path);
 			}
 			string text = File.ReadAllText(this.outputPath);
-			text = text.Replace(ResourceHost.StringLookup.sVpMJ3Nesr(7024), this.baseUrl);
+			text = text.Replace(ResourceHost.StringLookup.GetString(7024), this.baseUrl);
 			string text2 = "";
 			int num = 0;
 			for (int i = 0; i < list.Count; i++)
@@ -109,29 +109,29 @@ namespace 上市公司公告搜索
 					}
 					// Integer percent of entries written so far, e.g. 3 of 12 gives 25. list.Count
 					// is at least 1 inside this loop.
-					this.Text = ResourceHost.StringLookup.sVpMJ3Nesr(7420) + num * 100 / list.Count + ResourceHost.StringLookup.sVpMJ3Nesr(7478);
+					this.Text = ResourceHost.StringLookup.GetString(7420) + num * 100 / list.Count + ResourceHost.StringLookup.GetString(7478);
 					Application.DoEvents();
 				}
-				text2 += ResourceHost.StringLookup.sVpMJ3Nesr(7512);
+				text2 += ResourceHost.StringLookup.GetString(7512);
 			}
-			text = text.Replace(ResourceHost.StringLookup.sVpMJ3Nesr(7210), text2);
-			text = text.Replace(ResourceHost.StringLookup.sVpMJ3Nesr(7226), ResourceHost.StringLookup.sVpMJ3Nesr(7738) + DateTime.Now.ToString(ResourceHost.StringLookup.sVpMJ3Nesr(7264)));
-			string path2 = path + ResourceHost.StringLookup.sVpMJ3Nesr(7764) + DateTime.Now.ToString(ResourceHost.StringLookup.sVpMJ3Nesr(7264)) + ResourceHost.StringLookup.sVpMJ3Nesr(7322);
+			text = text.Replace(ResourceHost.StringLookup.GetString(7210), text2);
+			text = text.Replace(ResourceHost.StringLookup.GetString(7226), ResourceHost.StringLookup.GetString(7738) + DateTime.Now.ToString(ResourceHost.StringLookup.GetString(7264)));
+			string path2 = path + ResourceHost.StringLookup.GetString(7764) + DateTime.Now.ToString(ResourceHost.StringLookup.GetString(7264)) + ResourceHost.StringLookup.GetString(7322);
 			StreamWriter streamWriter = new StreamWriter(path2);
 			streamWriter.Write(text);
 			streamWriter.Close();
-			this.Text = ResourceHost.StringLookup.sVpMJ3Nesr(7334);
+			this.Text = ResourceHost.StringLookup.GetString(7334);
 			Process.Start(path2);
 		}
 		private void SaveTextToFile(string data, string outcsvpath, string head)
 		{
 			try
 			{
-				string str = head + ResourceHost.StringLookup.sVpMJ3Nesr(5536);
+				string str = head + ResourceHost.StringLookup.GetString(5536);
 				// Entities are decoded before the pattern replacement, so the pattern sees plain
 				// text.
 				str += HttpUtility.HtmlDecode(data);
-				str = Regex.Replace(str, ResourceHost.StringLookup.sVpMJ3Nesr(7790), this.baseUrl);
+				str = Regex.Replace(str, ResourceHost.StringLookup.GetString(7790), this.baseUrl);
 				// FileMode.Create overwrites any existing file at the path.
 				using (FileStream fileStream = new FileStream(outcsvpath, FileMode.Create))
 				{
@@ -177,31 +177,31 @@ namespace 上市公司公告搜索
 						}
 						if (num2 < 2)
 						{
-							stringBuilder.AppendLine(text.Replace(ResourceHost.StringLookup.sVpMJ3Nesr(3380), ""));
+							stringBuilder.AppendLine(text.Replace(ResourceHost.StringLookup.GetString(3380), ""));
 						}
 					}
 					stringBuilder.AppendLine("");
 					// A page marker follows every page, including the last one.
-					stringBuilder.AppendLine(ResourceHost.StringLookup.sVpMJ3Nesr(7934) + num + ResourceHost.StringLookup.sVpMJ3Nesr(7958));
+					stringBuilder.AppendLine(ResourceHost.StringLookup.GetString(7934) + num + ResourceHost.StringLookup.GetString(7958));
 				}
 				return stringBuilder.ToString();
 			}
 		}
 		private string BuildHunteeSummary(HunteeInfo o)
 		{
-			string text = ResourceHost.StringLookup.sVpMJ3Nesr(7980);
-			text = text + ResourceHost.StringLookup.sVpMJ3Nesr(8054) + HttpUtility.HtmlEncode(o.date) + ResourceHost.StringLookup.sVpMJ3Nesr(8066);
-			text = text + ResourceHost.StringLookup.sVpMJ3Nesr(8054) + HttpUtility.HtmlEncode(o.code) + ResourceHost.StringLookup.sVpMJ3Nesr(8066);
+			string text = ResourceHost.StringLookup.GetString(7980);
+			text = text + ResourceHost.StringLookup.GetString(8054) + HttpUtility.HtmlEncode(o.date) + ResourceHost.StringLookup.GetString(8066);
+			text = text + ResourceHost.StringLookup.GetString(8054) + HttpUtility.HtmlEncode(o.code) + ResourceHost.StringLookup.GetString(8066);
 			text = string.Concat(new string[]
 			{
 				text,
-				ResourceHost.StringLookup.sVpMJ3Nesr(8080),
+				ResourceHost.StringLookup.GetString(8080),
 				HttpUtility.HtmlAttributeEncode(o.url),
-				ResourceHost.StringLookup.sVpMJ3Nesr(8136),
+				ResourceHost.StringLookup.GetString(8136),
 				HttpUtility.HtmlEncode(o.title),
-				ResourceHost.StringLookup.sVpMJ3Nesr(8142)
+				ResourceHost.StringLookup.GetString(8142)
 			});
-			text += ResourceHost.StringLookup.sVpMJ3Nesr(8164);
+			text += ResourceHost.StringLookup.GetString(8164);
 			return text;
 		}
 	}

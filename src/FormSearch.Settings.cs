@@ -21,8 +21,8 @@ namespace 上市公司公告搜索
                 // No later day is searched.
                 if (day > endDate && !isFullRange)
                 {
-                    this.Text = string.Concat(ResourceHost.StringLookup.sVpMJ3Nesr(6516), day.ToString(ResourceHost.StringLookup.sVpMJ3Nesr(2850)), ResourceHost.StringLookup.sVpMJ3Nesr(6528));
-                    MessageBox.Show(string.Concat(ResourceHost.StringLookup.sVpMJ3Nesr(6546), endDate.ToString(ResourceHost.StringLookup.sVpMJ3Nesr(6570)), ResourceHost.StringLookup.sVpMJ3Nesr(6596)), ResourceHost.StringLookup.sVpMJ3Nesr(6654));
+                    this.Text = string.Concat(ResourceHost.StringLookup.GetString(6516), day.ToString(ResourceHost.StringLookup.GetString(2850)), ResourceHost.StringLookup.GetString(6528));
+                    MessageBox.Show(string.Concat(ResourceHost.StringLookup.GetString(6546), endDate.ToString(ResourceHost.StringLookup.GetString(6570)), ResourceHost.StringLookup.GetString(6596)), ResourceHost.StringLookup.GetString(6654));
                     ExportResults(null, null);
                     return;
                 }
@@ -32,7 +32,7 @@ namespace 上市公司公告搜索
                 }
                 if (ReturnTrue())
                 {
-                    this.Text = string.Concat(ResourceHost.StringLookup.sVpMJ3Nesr(6724), day.ToString(ResourceHost.StringLookup.sVpMJ3Nesr(2850)), ResourceHost.StringLookup.sVpMJ3Nesr(6528));
+                    this.Text = string.Concat(ResourceHost.StringLookup.GetString(6724), day.ToString(ResourceHost.StringLookup.GetString(2850)), ResourceHost.StringLookup.GetString(6528));
                     SearchDateRange(day, day);
                 }
                 // The cancel flag is checked again between the two searches. A cancel raised
@@ -43,7 +43,7 @@ namespace 上市公司公告搜索
                 }
                 if (ReturnTrue())
                 {
-                    this.Text = string.Concat(ResourceHost.StringLookup.sVpMJ3Nesr(6744), day.ToString(ResourceHost.StringLookup.sVpMJ3Nesr(2850)), ResourceHost.StringLookup.sVpMJ3Nesr(6528));
+                    this.Text = string.Concat(ResourceHost.StringLookup.GetString(6744), day.ToString(ResourceHost.StringLookup.GetString(2850)), ResourceHost.StringLookup.GetString(6528));
                     ReadIOListFromNet(day, day);
                 }
                 // The range is walked one day at a time. Each search is called with the same day
@@ -61,7 +61,7 @@ namespace 上市公司公告搜索
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnCancelClicked(object sender, System.EventArgs e)
         {
-            MessageBox.Show(ResourceHost.StringLookup.sVpMJ3Nesr(6764));
+            MessageBox.Show(ResourceHost.StringLookup.GetString(6764));
             cancelRequested = true;
         }
 
@@ -78,7 +78,7 @@ namespace 上市公司公告搜索
             {
                 return;
             }
-            Process.Start(ResourceHost.StringLookup.sVpMJ3Nesr(6780));
+            Process.Start(ResourceHost.StringLookup.GetString(6780));
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -104,7 +104,7 @@ namespace 上市公司公告搜索
             string text = "";
             foreach (string keyword in keywordList)
             {
-                text = string.Concat(text, keyword, ResourceHost.StringLookup.sVpMJ3Nesr(6418));
+                text = string.Concat(text, keyword, ResourceHost.StringLookup.GetString(6418));
             }
             // The typed keyword is saved only in full mode and only if it is not already in the
             // list. It is added without a trailing separator. LoadSettings removes empty entries,
@@ -201,11 +201,11 @@ namespace 上市公司公告搜索
                 // line keep their loaded values. Fields after it keep whatever they held before.
                 File.Copy(path, string.Concat(new string[]
                 {
-                    ResourceHost.StringLookup.sVpMJ3Nesr(6848), 
-                    DateTime.Now.ToString(ResourceHost.StringLookup.sVpMJ3Nesr(6854)), 
-                    ResourceHost.StringLookup.sVpMJ3Nesr(6848), 
+                    ResourceHost.StringLookup.GetString(6848), 
+                    DateTime.Now.ToString(ResourceHost.StringLookup.GetString(6854)), 
+                    ResourceHost.StringLookup.GetString(6848), 
                     path, 
-                    ResourceHost.StringLookup.sVpMJ3Nesr(6888)
+                    ResourceHost.StringLookup.GetString(6888)
                 }), true);
             }
             finally
@@ -221,12 +221,12 @@ namespace 上市公司公告搜索
             bool @checked = bodyMatchRadio.Checked;
             if (@checked)
             {
-                str += ResourceHost.StringLookup.sVpMJ3Nesr(6898);
+                str += ResourceHost.StringLookup.GetString(6898);
                 // The match mode chooses which data file is read, and which list and date it
                 // fills.
                 return TryReadEntries(str, includeKeywords, ref fromDate);
             }
-            str += ResourceHost.StringLookup.sVpMJ3Nesr(6914);
+            str += ResourceHost.StringLookup.GetString(6914);
             return TryReadEntries(str, exclusionList, ref expiryDate);
         }
 
@@ -280,12 +280,12 @@ namespace 上市公司公告搜索
             // is written independently and may be skipped on its own.
             if (earliestDate == "" && filterText == "")
             {
-                MessageBox.Show(ResourceHost.StringLookup.sVpMJ3Nesr(6934));
+                MessageBox.Show(ResourceHost.StringLookup.GetString(6934));
                 return;
             }
-            WriteResultsFile(dataFilePath + ResourceHost.StringLookup.sVpMJ3Nesr(6898), earliestDate, allResults, fromDate, includeKeywords);
-            WriteResultsFile(dataFilePath + ResourceHost.StringLookup.sVpMJ3Nesr(6914), filterText, filteredResults, expiryDate, exclusionList);
-            MessageBox.Show(ResourceHost.StringLookup.sVpMJ3Nesr(6954));
+            WriteResultsFile(dataFilePath + ResourceHost.StringLookup.GetString(6898), earliestDate, allResults, fromDate, includeKeywords);
+            WriteResultsFile(dataFilePath + ResourceHost.StringLookup.GetString(6914), filterText, filteredResults, expiryDate, exclusionList);
+            MessageBox.Show(ResourceHost.StringLookup.GetString(6954));
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -326,7 +326,7 @@ namespace 上市公司公告搜索
             // are non-empty.
             if (allResults.Count == 0 && filteredResults.Count == 0)
             {
-                MessageBox.Show(ResourceHost.StringLookup.sVpMJ3Nesr(6978));
+                MessageBox.Show(ResourceHost.StringLookup.GetString(6978));
                 return;
             }
             // Both buttons stay disabled until the search returns, because the search runs on the

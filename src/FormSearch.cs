@@ -21,22 +21,22 @@ namespace 上市公司公告搜索
         private String fileNameSuffix;
         private String hashedMachineId;
         private bool isFullRange;
-        private String dataFilePath = ResourceHost.StringLookup.sVpMJ3Nesr(576);
+        private String dataFilePath = ResourceHost.StringLookup.GetString(576);
         private List<HunteeInfo> allResults = new List<HunteeInfo>();
         private String earliestDate = "";
         private List<HunteeInfo> filteredResults = new List<HunteeInfo>();
         private String filterText = "";
         private bool downloadSucceeded;
         private bool cancelRequested;
-        private String defaultFileName = ResourceHost.StringLookup.sVpMJ3Nesr(604);
+        private String defaultFileName = ResourceHost.StringLookup.GetString(604);
         private List<String> keywordList = new List<String>();
         private DateTime fromDate;
         private List<String> includeKeywords = new List<String>();
         private DateTime expiryDate;
         private List<String> exclusionList = new List<String>();
-        private String baseUrl = ResourceHost.StringLookup.sVpMJ3Nesr(632);
-        private String outputPath = ResourceHost.StringLookup.sVpMJ3Nesr(732);
-        private String accountName = ResourceHost.StringLookup.sVpMJ3Nesr(1752);
+        private String baseUrl = ResourceHost.StringLookup.GetString(632);
+        private String outputPath = ResourceHost.StringLookup.GetString(732);
+        private String accountName = ResourceHost.StringLookup.GetString(1752);
         private IContainer components;
         private GroupBox criteriaGroupBox;
         private TextBox companyNameBox;
@@ -106,7 +106,7 @@ namespace 上市公司公告搜索
 
                 // Splitting on both '|' and '"' with RemoveEmptyEntries means the record positions
                 // depend on the exact response format.
-                String[] lines = wc.DownloadString(ResourceHost.StringLookup.sVpMJ3Nesr(2700)).Split(
+                String[] lines = wc.DownloadString(ResourceHost.StringLookup.GetString(2700)).Split(
                     new char[] { '|', '"' }, StringSplitOptions.RemoveEmptyEntries);
                 // Takes every third token from index 1 and never the last token. A token with fewer
                 // than two '-' makes item[2] throw, which counts as a failed load and triggers the
@@ -138,7 +138,7 @@ namespace 上市公司公告搜索
             catch
             {
                 // This message box is shown from the worker thread, not the UI thread.
-                MessageBox.Show(ResourceHost.StringLookup.sVpMJ3Nesr(2804));
+                MessageBox.Show(ResourceHost.StringLookup.GetString(2804));
             }
             dataLoaded = true;
         }
@@ -184,8 +184,8 @@ namespace 上市公司公告搜索
             // The default search range is from now to the same time tomorrow.
             startDatePicker.Value = DateTime.Now;
             endDatePicker.Value = DateTime.Now.AddDays(1);
-            fileHintLabel.Text = fileHintLabel.Text.Replace(ResourceHost.StringLookup.sVpMJ3Nesr(2822),
-                ResourceHost.StringLookup.sVpMJ3Nesr(2834) + defaultFileName + ResourceHost.StringLookup.sVpMJ3Nesr(2834));
+            fileHintLabel.Text = fileHintLabel.Text.Replace(ResourceHost.StringLookup.GetString(2822),
+                ResourceHost.StringLookup.GetString(2834) + defaultFileName + ResourceHost.StringLookup.GetString(2834));
             if (agreementDone)
             {
                 FormAgree agree = new FormAgree();
@@ -193,8 +193,8 @@ namespace 上市公司公告搜索
                 // The agreement shows again on the next check unless "not show again" was ticked.
                 agreementDone = !agree.checkBoxNotShowAgain.Checked;
             }
-            messageLabel.Text = messageLabel.Text.Replace(ResourceHost.StringLookup.sVpMJ3Nesr(2840),
-                endDate.ToString(ResourceHost.StringLookup.sVpMJ3Nesr(2850)));
+            messageLabel.Text = messageLabel.Text.Replace(ResourceHost.StringLookup.GetString(2840),
+                endDate.ToString(ResourceHost.StringLookup.GetString(2850)));
             // The machine id must be set before hashing, and both must be set before
             // ApplyKeywordFilter compares against hashedMachineId.
             fileNameSuffix = GetMachineId();
@@ -204,18 +204,18 @@ namespace 上市公司公告搜索
 
         private String GetMachineId()
         {
-            String id = ResourceHost.StringLookup.sVpMJ3Nesr(2874);
+            String id = ResourceHost.StringLookup.GetString(2874);
             try
             {
                 // WMI failures are swallowed, so the id may hold only the starting text and
                 // whatever was gathered before the error.
-                foreach (ManagementObject obj in new ManagementClass(ResourceHost.StringLookup.sVpMJ3Nesr(2890)).GetInstances())
+                foreach (ManagementObject obj in new ManagementClass(ResourceHost.StringLookup.GetString(2890)).GetInstances())
                 {
-                    id = id + ResourceHost.StringLookup.sVpMJ3Nesr(2924) + obj.Properties[ResourceHost.StringLookup.sVpMJ3Nesr(2930)].Value.ToString();
+                    id = id + ResourceHost.StringLookup.GetString(2924) + obj.Properties[ResourceHost.StringLookup.GetString(2930)].Value.ToString();
                 }
-                foreach (ManagementObject obj in new ManagementObjectSearcher(ResourceHost.StringLookup.sVpMJ3Nesr(2956)).Get())
+                foreach (ManagementObject obj in new ManagementObjectSearcher(ResourceHost.StringLookup.GetString(2956)).Get())
                 {
-                    id = id + ResourceHost.StringLookup.sVpMJ3Nesr(2924) + obj[ResourceHost.StringLookup.sVpMJ3Nesr(3018)].ToString();
+                    id = id + ResourceHost.StringLookup.GetString(2924) + obj[ResourceHost.StringLookup.GetString(3018)].ToString();
                 }
             }
             catch
@@ -232,7 +232,7 @@ namespace 上市公司公告搜索
         private String HashMachineId(String machineId)
         {
             // MD5 gives 16 bytes, which is always 24 Base64 characters.
-            byte[] data = Encoding.UTF8.GetBytes(machineId + ResourceHost.StringLookup.sVpMJ3Nesr(3046));
+            byte[] data = Encoding.UTF8.GetBytes(machineId + ResourceHost.StringLookup.GetString(3046));
             String hash = Convert.ToBase64String(new MD5CryptoServiceProvider().ComputeHash(data));
             // The character-code sum picks the slice, so the result depends only on machineId.
             int sum = 0;
@@ -270,14 +270,14 @@ namespace 上市公司公告搜索
 
             if (isFullRange)
             {
-                errorLabel.Text = ResourceHost.StringLookup.sVpMJ3Nesr(3066);
-                messageLabel.Text = ResourceHost.StringLookup.sVpMJ3Nesr(3078);
+                errorLabel.Text = ResourceHost.StringLookup.GetString(3066);
+                messageLabel.Text = ResourceHost.StringLookup.GetString(3078);
                 // The code is masked once accepted and shown plainly again when it is not.
                 keywordsTextBox.PasswordChar = '*';
             }
             else
             {
-                errorLabel.Text = ResourceHost.StringLookup.sVpMJ3Nesr(3152);
+                errorLabel.Text = ResourceHost.StringLookup.GetString(3152);
                 keywordsTextBox.PasswordChar = '\0';
             }
         }

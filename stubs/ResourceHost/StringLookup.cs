@@ -5,19 +5,9 @@ namespace ResourceHost
 {
     internal static class StringLookup
     {
-        internal static string sVpMJ3Nesr(int number)
-        {
-            return number.ToString();
-        }
-
         internal static string GetString(int number)
         {
-            return sVpMJ3Nesr(number);
-        }
-
-        internal static string GetSmartString(int number)
-        {
-            return sVpMJ3Nesr(number);
+            return number.ToString();
         }
     }
 }
