@@ -94,7 +94,7 @@ namespace 上市公司公告搜索
         {
             if (bodyMatchRadio.Checked)
             {
-                SearchDateRange2(begin, end);
+                SearchEachDayInBothLists(begin, end);
             }
             else
             {

@@ -424,7 +424,7 @@ namespace 上市公司公告搜索
         {
             return ((System.Net.WebRequest)request).GetResponse();
         }
-        static internal object GetResponseStream2(object response)
+        static internal object GetResponseStream(object response)
         {
             return ((System.Net.WebResponse)response).GetResponseStream();
         }
@@ -472,7 +472,7 @@ namespace 上市公司公告搜索
         /// the body stream is opened. A method that carries no body, such as GET, throws
         /// ProtocolViolationException here.
         /// </summary>
-        static internal object GetRequestStream2(object request)
+        static internal object GetRequestStream(object request)
         {
             return ((System.Net.WebRequest)request).GetRequestStream();
         }

@@ -83,7 +83,7 @@ namespace 上市公司公告搜索
         /// </summary>
         /// <param name="str"></param>
         /// <returns></returns>
-        private int ParsePageCount2(string str)
+        private int ParseTotalPages(string str)
         {
             //类似于这个的文字totalpage:36
             int iRetMax = 1;
@@ -247,7 +247,7 @@ namespace 上市公司公告搜索
             }
             if (sError.Length > 0)
                 throw new Exception(sError);
-            int iPageMax = ParsePageCount2(sNetSource);
+            int iPageMax = ParseTotalPages(sNetSource);
             ParseAnnouncements(sNetSource);
             return iPageMax;
         }

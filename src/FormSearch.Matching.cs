@@ -228,17 +228,17 @@ namespace 上市公司公告搜索
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ParseAnnouncements2(string html)
+        private void ParseRangeAnnouncement(string html)
         {
             // Groups are read even when there is no match, in which case every field is empty and
             // the item is still processed.
             Match match = new Regex(ResourceHost.StringLookup.GetString(3386) + ResourceHost.StringLookup.GetString(3432) + ResourceHost.StringLookup.GetString(3472) + ResourceHost.StringLookup.GetString(3532) + ResourceHost.StringLookup.GetString(3576)).Match(html);
-            string href = match.Groups[1].Value;
-            string title = match.Groups[3].Value;
-            string time = match.Groups[4].Value;
-            string code = match.Groups[2].Value;
-            code = ResourceHost.StringLookup.GetString(3584) + code.Replace(ResourceHost.StringLookup.GetString(3636), "");
-            HunteeInfo item = new HunteeInfo(href, title, time, code);
+            string date = match.Groups[1].Value;
+            string code = match.Groups[3].Value;
+            string title = match.Groups[4].Value;
+            string url = match.Groups[2].Value;
+            url = ResourceHost.StringLookup.GetString(3584) + url.Replace(ResourceHost.StringLookup.GetString(3636), "");
+            HunteeInfo item = new HunteeInfo(date, code, title, url);
             ProcessItem(item);
         }
 
@@ -343,7 +343,7 @@ namespace 上市公司公告搜索
                 // Drops the first and last character of each match, such as the enclosing
                 // delimiters, before parsing.
                 itemHtml = itemHtml.Substring(1, itemHtml.Length - 2);
-                ParseAnnouncements2(itemHtml);
+                ParseRangeAnnouncement(itemHtml);
             }
         }
 

@@ -9,7 +9,7 @@ namespace 上市公司公告搜索
     public partial class FormSearch : System.Windows.Forms.Form
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void SearchDateRange2(System.DateTime startDate, System.DateTime stopDate)
+        private void SearchEachDayInBothLists(System.DateTime startDate, System.DateTime stopDate)
         {
             System.DateTime day = startDate;
             // The range includes both ends. If startDate is after stopDate, the loop runs zero

@@ -145,8 +145,8 @@ public class RuleTests : FormTest
     [Fact]
     public void PagesWithoutACountAreOnePageOrNone()
     {
-        Assert.Equal(1, Call("ParsePageCount2", "<html></html>"));
-        Assert.Equal(36, Call("ParsePageCount2", "{totalpages:36,"));
+        Assert.Equal(1, Call("ParseTotalPages", "<html></html>"));
+        Assert.Equal(36, Call("ParseTotalPages", "{totalpages:36,"));
         Assert.Equal(1, Call("ParsePageCount", "<html></html>"));
         Assert.Equal(0, Call("ParseTotalCount", "<html></html>"));
     }

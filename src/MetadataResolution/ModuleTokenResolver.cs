@@ -33,7 +33,7 @@ namespace MetadataResolution
 		{
 			// Runs once before any resolve call, caching the handle of the first module of the
 			// assembly holding this type.
-			ModuleTokenResolver.CurrentModuleHandle = ModuleTokenResolver.GetModuleHandle(((object[])ModuleTokenResolver.GetModules2(ModuleTokenResolver.GetTypeFromHandle(typeof(ModuleTokenResolver).TypeHandle).Assembly))[0]);
+			ModuleTokenResolver.CurrentModuleHandle = ModuleTokenResolver.GetModuleHandle(((object[])ModuleTokenResolver.GetModules(ModuleTokenResolver.GetTypeFromHandle(typeof(ModuleTokenResolver).TypeHandle).Assembly))[0]);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -55,7 +55,7 @@ namespace MetadataResolution
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object GetModules2(object o)
+		internal static object GetModules(object o)
 		{
             // The array is returned as object and cast back to object[] by the static constructor.
             return ((Assembly)o).GetModules();
