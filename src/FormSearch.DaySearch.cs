@@ -19,20 +19,20 @@ namespace 上市公司公告搜索
             if (listingRadio.Checked)
             {
                 // Listing mode needs the latest stored data. Without it the search does not start.
-                if (!TryLoadLatest())
+                if (!TryLoadSavedEntries())
                 {
                     MessageBox.Show(ResourceHost.StringLookup.GetString(5372));
                     return;
                 }
-                // In listing mode the picker dates are ignored. The start comes from fromDate or
-                // expiryDate, depending on the match mode.
+                // In listing mode the picker dates are ignored. The start comes from
+                // titleModeSavedDate or urlModeSavedDate, depending on the match mode.
                 if (bodyMatchRadio.Checked)
                 {
-                    begin = fromDate;
+                    begin = titleModeSavedDate;
                 }
                 else
                 {
-                    begin = expiryDate;
+                    begin = urlModeSavedDate;
                 }
                 DateTime now = DateTime.Now;
                 // Because end is exclusive, tomorrow's date makes today the last day searched.
@@ -44,19 +44,19 @@ namespace 上市公司公告搜索
             // retry loop pumps messages, so the user could otherwise start a second search inside
             // the first one.
             searchButton.Enabled = false;
-            cancelButton.Enabled = false;
-            cancelButton2.Enabled = false;
-            exportButton.Enabled = true;
+            reportButton.Enabled = false;
+            saveResultsButton.Enabled = false;
+            cancelButton.Enabled = true;
             bodyMatchRadio.Enabled = false;
             bodyMismatchRadio.Enabled = false;
             this.Text = ResourceHost.StringLookup.GetString(5462);
             resultsPanel.Controls.Clear();
             // Resets the cancel flag and previous results so each run starts empty.
             cancelRequested = false;
-            allResults.Clear();
-            filteredResults.Clear();
-            earliestDate = "";
-            filterText = "";
+            titleModeResults.Clear();
+            urlModeResults.Clear();
+            titleModeEarliestDate = "";
+            urlModeEarliestDate = "";
             strMsg = "";
             try
             {
@@ -72,17 +72,17 @@ namespace 上市公司公告搜索
             // This restore runs after both success and failure, because the catch handles every
             // exception.
             searchButton.Enabled = true;
-            cancelButton.Enabled = true;
-            cancelButton2.Enabled = true;
-            exportButton.Enabled = false;
+            reportButton.Enabled = true;
+            saveResultsButton.Enabled = true;
+            cancelButton.Enabled = false;
             bodyMatchRadio.Enabled = true;
             bodyMismatchRadio.Enabled = true;
             listingRadio.Text = ResourceHost.StringLookup.GetString(5634);
-            // When checkBoxSecond is checked, the search is started again instead of showing the
-            // result message.
-            if (checkBoxSecond.Checked)
+            // When reportAfterSearchCheckBox is checked, the report is written instead of showing
+            // the result message.
+            if (reportAfterSearchCheckBox.Checked)
             {
-                OnSearchClicked(null, null);
+                OnReportClicked(null, null);
                 return;
             }
             MessageBox.Show(strMsg);
@@ -173,13 +173,13 @@ namespace 上市公司公告搜索
                 throw new Exception(err);
             }
             int pageCount = ParsePageCount(content);
-            ParseAllPages(content, day);
+            ParseDayPage(content, day);
             return pageCount;
         }
 
         //处理一条公告
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void ParseAnnouncements(string content, DateTime day)
+        private void ParseDayAnnouncement(string content, DateTime day)
         {
             Match match = new Regex(ResourceHost.StringLookup.GetString(6026) + ResourceHost.StringLookup.GetString(3576)).Match(content);
             string time = day.ToString(ResourceHost.StringLookup.GetString(2850));
@@ -202,7 +202,7 @@ namespace 上市公司公告搜索
 
         //处理一页中的全部公告
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void ParseAllPages(string content, DateTime day)
+        private void ParseDayPage(string content, DateTime day)
         {
             MatchCollection matches = new Regex(ResourceHost.StringLookup.GetString(6468)).Matches(content);
             for (int i = 0; i < matches.Count; i++)
@@ -214,7 +214,7 @@ namespace 上市公司公告搜索
                     return;
                 }
                 string item = matches[i].Value;
-                ParseAnnouncements(item, day);
+                ParseDayAnnouncement(item, day);
             }
         }
 

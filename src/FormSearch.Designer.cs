@@ -10,28 +10,28 @@ namespace 上市公司公告搜索
         {
             ComponentResourceManager resources = new ComponentResourceManager(typeof(FormSearch));
             this.criteriaGroupBox = new GroupBox();
-            this.companyNameBox = new TextBox();
+            this.companyCodesBox = new TextBox();
             this.resultsGroupBox = new GroupBox();
             this.bodyMismatchRadio = new RadioButton();
             this.bodyMatchRadio = new RadioButton();
-            this.resultsLayout = new TableLayoutPanel();
+            this.keywordLayout = new TableLayoutPanel();
             this.rangeGroupBox = new GroupBox();
             this.listingRadio = new RadioButton();
-            this.radioThird = new RadioButton();
+            this.pickedRangeRadio = new RadioButton();
             this.rangeLabel = new Label();
             this.endDatePicker = new DateTimePicker();
             this.startDatePicker = new DateTimePicker();
             this.resultsPanel = new FlowLayoutPanel();
             this.searchButton = new Button();
-            this.exportButton = new Button();
+            this.cancelButton = new Button();
             this.optionsGroupBox = new GroupBox();
             this.radioPanel = new Panel();
-            this.radioFirst = new RadioButton();
+            this.radioAnyType = new RadioButton();
             this.radioAllTypes = new RadioButton();
             this.sourceLabel = new Label();
             this.titleLabel = new Label();
-            this.cancelButton2 = new Button();
-            this.cancelButton = new Button();
+            this.saveResultsButton = new Button();
+            this.reportButton = new Button();
             this.messageLabel = new Label();
             this.contentPanel = new Panel();
             this.errorLabel = new Label();
@@ -44,7 +44,7 @@ namespace 上市公司公告搜索
             this.saveDialog = new SaveFileDialog();
             this.openDialog = new OpenFileDialog();
             this.autoSaveCheckBox = new CheckBox();
-            this.checkBoxSecond = new CheckBox();
+            this.reportAfterSearchCheckBox = new CheckBox();
             this.criteriaGroupBox.SuspendLayout();
             this.resultsGroupBox.SuspendLayout();
             this.rangeGroupBox.SuspendLayout();
@@ -54,7 +54,7 @@ namespace 上市公司公告搜索
             this.SuspendLayout();
 
             this.criteriaGroupBox.BackColor = Color.Transparent;
-            this.criteriaGroupBox.Controls.Add(this.companyNameBox);
+            this.criteriaGroupBox.Controls.Add(this.companyCodesBox);
             this.criteriaGroupBox.Location = new Point(19, 61);
             this.criteriaGroupBox.Name = ResourceHost.StringLookup.GetString(8968);
             this.criteriaGroupBox.Size = new Size(418, 71);
@@ -62,15 +62,15 @@ namespace 上市公司公告搜索
             this.criteriaGroupBox.TabStop = false;
             this.criteriaGroupBox.Text = ResourceHost.StringLookup.GetString(8990);
 
-            this.companyNameBox.Location = new Point(6, 45);
-            this.companyNameBox.Name = ResourceHost.StringLookup.GetString(9182);
-            this.companyNameBox.Size = new Size(406, 20);
-            this.companyNameBox.TabIndex = 3;
+            this.companyCodesBox.Location = new Point(6, 45);
+            this.companyCodesBox.Name = ResourceHost.StringLookup.GetString(9182);
+            this.companyCodesBox.Size = new Size(406, 20);
+            this.companyCodesBox.TabIndex = 3;
 
             this.resultsGroupBox.BackColor = Color.Transparent;
             this.resultsGroupBox.Controls.Add(this.bodyMismatchRadio);
             this.resultsGroupBox.Controls.Add(this.bodyMatchRadio);
-            this.resultsGroupBox.Controls.Add(this.resultsLayout);
+            this.resultsGroupBox.Controls.Add(this.keywordLayout);
             this.resultsGroupBox.Location = new Point(19, 151);
             this.resultsGroupBox.Name = ResourceHost.StringLookup.GetString(9210);
             this.resultsGroupBox.Size = new Size(418, 456);
@@ -97,29 +97,29 @@ namespace 上市公司公告搜索
             this.bodyMatchRadio.UseVisualStyleBackColor = true;
             this.bodyMatchRadio.CheckedChanged += new System.EventHandler(this.UpdateCheckBoxState);
 
-            this.resultsLayout.CellBorderStyle = TableLayoutPanelCellBorderStyle.Single;
-            this.resultsLayout.ColumnCount = 1;
-            this.resultsLayout.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100f));
-            this.resultsLayout.Dock = DockStyle.Bottom;
-            this.resultsLayout.Location = new Point(3, 142);
-            this.resultsLayout.Name = ResourceHost.StringLookup.GetString(9732);
-            this.resultsLayout.RowCount = 10;
-            this.resultsLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
-            this.resultsLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
-            this.resultsLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
-            this.resultsLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
-            this.resultsLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
-            this.resultsLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
-            this.resultsLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
-            this.resultsLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
-            this.resultsLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
-            this.resultsLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
-            this.resultsLayout.Size = new Size(412, 311);
-            this.resultsLayout.TabIndex = 0;
+            this.keywordLayout.CellBorderStyle = TableLayoutPanelCellBorderStyle.Single;
+            this.keywordLayout.ColumnCount = 1;
+            this.keywordLayout.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100f));
+            this.keywordLayout.Dock = DockStyle.Bottom;
+            this.keywordLayout.Location = new Point(3, 142);
+            this.keywordLayout.Name = ResourceHost.StringLookup.GetString(9732);
+            this.keywordLayout.RowCount = 10;
+            this.keywordLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
+            this.keywordLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
+            this.keywordLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
+            this.keywordLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
+            this.keywordLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
+            this.keywordLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
+            this.keywordLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
+            this.keywordLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
+            this.keywordLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
+            this.keywordLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
+            this.keywordLayout.Size = new Size(412, 311);
+            this.keywordLayout.TabIndex = 0;
 
             this.rangeGroupBox.BackColor = Color.White;
             this.rangeGroupBox.Controls.Add(this.listingRadio);
-            this.rangeGroupBox.Controls.Add(this.radioThird);
+            this.rangeGroupBox.Controls.Add(this.pickedRangeRadio);
             this.rangeGroupBox.Controls.Add(this.rangeLabel);
             this.rangeGroupBox.Controls.Add(this.endDatePicker);
             this.rangeGroupBox.Controls.Add(this.startDatePicker);
@@ -138,15 +138,15 @@ namespace 上市公司公告搜索
             this.listingRadio.Text = ResourceHost.StringLookup.GetString(5634);
             this.listingRadio.UseVisualStyleBackColor = true;
 
-            this.radioThird.AutoSize = true;
-            this.radioThird.Checked = true;
-            this.radioThird.Location = new Point(19, 58);
-            this.radioThird.Name = ResourceHost.StringLookup.GetString(9858);
-            this.radioThird.Size = new Size(109, 17);
-            this.radioThird.TabIndex = 4;
-            this.radioThird.TabStop = true;
-            this.radioThird.Text = ResourceHost.StringLookup.GetString(9902);
-            this.radioThird.UseVisualStyleBackColor = true;
+            this.pickedRangeRadio.AutoSize = true;
+            this.pickedRangeRadio.Checked = true;
+            this.pickedRangeRadio.Location = new Point(19, 58);
+            this.pickedRangeRadio.Name = ResourceHost.StringLookup.GetString(9858);
+            this.pickedRangeRadio.Size = new Size(109, 17);
+            this.pickedRangeRadio.TabIndex = 4;
+            this.pickedRangeRadio.TabStop = true;
+            this.pickedRangeRadio.Text = ResourceHost.StringLookup.GetString(9902);
+            this.pickedRangeRadio.UseVisualStyleBackColor = true;
 
             this.rangeLabel.AutoSize = true;
             this.rangeLabel.Location = new Point(269, 63);
@@ -180,14 +180,14 @@ namespace 上市公司公告搜索
             this.searchButton.UseVisualStyleBackColor = true;
             this.searchButton.Click += new System.EventHandler(this.SearchButtonClick);
 
-            this.exportButton.Enabled = false;
-            this.exportButton.Location = new Point(580, 137);
-            this.exportButton.Name = ResourceHost.StringLookup.GetString(10062);
-            this.exportButton.Size = new Size(75, 23);
-            this.exportButton.TabIndex = 2;
-            this.exportButton.Text = ResourceHost.StringLookup.GetString(10096);
-            this.exportButton.UseVisualStyleBackColor = true;
-            this.exportButton.Click += new System.EventHandler(this.OnCancelClicked);
+            this.cancelButton.Enabled = false;
+            this.cancelButton.Location = new Point(580, 137);
+            this.cancelButton.Name = ResourceHost.StringLookup.GetString(10062);
+            this.cancelButton.Size = new Size(75, 23);
+            this.cancelButton.TabIndex = 2;
+            this.cancelButton.Text = ResourceHost.StringLookup.GetString(10096);
+            this.cancelButton.UseVisualStyleBackColor = true;
+            this.cancelButton.Click += new System.EventHandler(this.OnCancelClicked);
 
             this.optionsGroupBox.BackColor = Color.White;
             this.optionsGroupBox.Controls.Add(this.radioPanel);
@@ -201,7 +201,7 @@ namespace 上市公司公告搜索
             this.optionsGroupBox.Text = ResourceHost.StringLookup.GetString(10130);
 
             this.radioPanel.BackColor = Color.Transparent;
-            this.radioPanel.Controls.Add(this.radioFirst);
+            this.radioPanel.Controls.Add(this.radioAnyType);
             this.radioPanel.Controls.Add(this.radioAllTypes);
             this.radioPanel.Controls.Add(this.sourceLabel);
             this.radioPanel.Location = new Point(19, 18);
@@ -210,13 +210,13 @@ namespace 上市公司公告搜索
             this.radioPanel.Size = new Size(418, 31);
             this.radioPanel.TabIndex = 1;
 
-            this.radioFirst.AutoSize = true;
-            this.radioFirst.Location = new Point(363, 7);
-            this.radioFirst.Name = ResourceHost.StringLookup.GetString(10158);
-            this.radioFirst.Size = new Size(37, 17);
-            this.radioFirst.TabIndex = 11;
-            this.radioFirst.Text = ResourceHost.StringLookup.GetString(10212);
-            this.radioFirst.UseVisualStyleBackColor = true;
+            this.radioAnyType.AutoSize = true;
+            this.radioAnyType.Location = new Point(363, 7);
+            this.radioAnyType.Name = ResourceHost.StringLookup.GetString(10158);
+            this.radioAnyType.Size = new Size(37, 17);
+            this.radioAnyType.TabIndex = 11;
+            this.radioAnyType.Text = ResourceHost.StringLookup.GetString(10212);
+            this.radioAnyType.UseVisualStyleBackColor = true;
 
             this.radioAllTypes.AutoSize = true;
             this.radioAllTypes.Checked = true;
@@ -242,21 +242,21 @@ namespace 上市公司公告搜索
             this.titleLabel.TabIndex = 10;
             this.titleLabel.Text = ResourceHost.StringLookup.GetString(10366);
 
-            this.cancelButton2.Location = new Point(686, 137);
-            this.cancelButton2.Name = ResourceHost.StringLookup.GetString(10378);
-            this.cancelButton2.Size = new Size(98, 23);
-            this.cancelButton2.TabIndex = 11;
-            this.cancelButton2.Text = ResourceHost.StringLookup.GetString(10424);
-            this.cancelButton2.UseVisualStyleBackColor = true;
-            this.cancelButton2.Click += new System.EventHandler(this.OnExportClicked);
+            this.saveResultsButton.Location = new Point(686, 137);
+            this.saveResultsButton.Name = ResourceHost.StringLookup.GetString(10378);
+            this.saveResultsButton.Size = new Size(98, 23);
+            this.saveResultsButton.TabIndex = 11;
+            this.saveResultsButton.Text = ResourceHost.StringLookup.GetString(10424);
+            this.saveResultsButton.UseVisualStyleBackColor = true;
+            this.saveResultsButton.Click += new System.EventHandler(this.OnSaveResultsClicked);
 
-            this.cancelButton.Location = new Point(812, 137);
-            this.cancelButton.Name = ResourceHost.StringLookup.GetString(10440);
-            this.cancelButton.Size = new Size(75, 23);
-            this.cancelButton.TabIndex = 12;
-            this.cancelButton.Text = ResourceHost.StringLookup.GetString(10468);
-            this.cancelButton.UseVisualStyleBackColor = true;
-            this.cancelButton.Click += new System.EventHandler(this.OnSearchClicked);
+            this.reportButton.Location = new Point(812, 137);
+            this.reportButton.Name = ResourceHost.StringLookup.GetString(10440);
+            this.reportButton.Size = new Size(75, 23);
+            this.reportButton.TabIndex = 12;
+            this.reportButton.Text = ResourceHost.StringLookup.GetString(10468);
+            this.reportButton.UseVisualStyleBackColor = true;
+            this.reportButton.Click += new System.EventHandler(this.OnReportClicked);
 
             this.messageLabel.Anchor = AnchorStyles.Left;
             this.messageLabel.AutoSize = true;
@@ -340,27 +340,27 @@ namespace 上市公司公告搜索
             this.autoSaveCheckBox.Text = ResourceHost.StringLookup.GetString(10964);
             this.autoSaveCheckBox.UseVisualStyleBackColor = true;
 
-            this.checkBoxSecond.AutoSize = true;
-            this.checkBoxSecond.Location = new Point(484, 165);
-            this.checkBoxSecond.Name = ResourceHost.StringLookup.GetString(10988);
-            this.checkBoxSecond.Size = new Size(170, 17);
-            this.checkBoxSecond.TabIndex = 16;
-            this.checkBoxSecond.Text = ResourceHost.StringLookup.GetString(11036);
-            this.checkBoxSecond.UseVisualStyleBackColor = true;
+            this.reportAfterSearchCheckBox.AutoSize = true;
+            this.reportAfterSearchCheckBox.Location = new Point(484, 165);
+            this.reportAfterSearchCheckBox.Name = ResourceHost.StringLookup.GetString(10988);
+            this.reportAfterSearchCheckBox.Size = new Size(170, 17);
+            this.reportAfterSearchCheckBox.TabIndex = 16;
+            this.reportAfterSearchCheckBox.Text = ResourceHost.StringLookup.GetString(11036);
+            this.reportAfterSearchCheckBox.UseVisualStyleBackColor = true;
 
             this.AutoScaleMode = AutoScaleMode.None;
             this.ClientSize = new Size(913, 716);
-            this.Controls.Add(this.checkBoxSecond);
+            this.Controls.Add(this.reportAfterSearchCheckBox);
             this.Controls.Add(this.autoSaveCheckBox);
             this.Controls.Add(this.fileHintLabel);
             this.Controls.Add(this.importButton);
             this.Controls.Add(this.saveFileButton);
             this.Controls.Add(this.contentPanel);
-            this.Controls.Add(this.cancelButton);
-            this.Controls.Add(this.cancelButton2);
+            this.Controls.Add(this.reportButton);
+            this.Controls.Add(this.saveResultsButton);
             this.Controls.Add(this.titleLabel);
             this.Controls.Add(this.optionsGroupBox);
-            this.Controls.Add(this.exportButton);
+            this.Controls.Add(this.cancelButton);
             this.Controls.Add(this.searchButton);
             this.Controls.Add(this.resultsPanel);
             this.Controls.Add(this.rangeGroupBox);

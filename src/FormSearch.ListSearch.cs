@@ -109,18 +109,18 @@ namespace 上市公司公告搜索
             string strSecCode = mc.Groups[1].Value;
             mc = Regex.Match(str, @"hint=(.*?)class=""""item""""");
             // The captured value is appended to the site's static host to form the full link.
-            string strSecName = "http://static.cninfo.com.cn/" + mc.Groups[1].Value;
+            string strUrl = "http://static.cninfo.com.cn/" + mc.Groups[1].Value;
             mc = Regex.Match(str, @"alt='(.*?)'");
-            string strHeaderSrc = mc.Groups[1].Value;
-            string strHuntee = ResolveCode(strHeaderSrc);
-            HunteeInfo hi = new HunteeInfo(strSecCode, strHuntee, strHeaderSrc, strSecName);
+            string strTitle = mc.Groups[1].Value;
+            string strType = ResolveAnnouncementType(strTitle);
+            HunteeInfo hi = new HunteeInfo(strSecCode, strType, strTitle, strUrl);
             ProcessItem(hi);
         }
         /// <summary>
         /// 获取公告类型
         /// </summary>
         /// <param name="str"></param>
-        private string ResolveCode(string str)
+        private string ResolveAnnouncementType(string str)
         {
             // The map is synced on every call, before each lookup.
             SyncCodeMap();

@@ -58,7 +58,7 @@ namespace 上市公司公告搜索
         {
             // The company box lists codes separated by spaces or commas; an empty box sets no
             // condition.
-            string[] codes = companyNameBox.Text.Split(new char[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] codes = companyCodesBox.Text.Split(new char[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries);
             return codes.Length == 0 || codes.Contains(code);
         }
 
@@ -186,17 +186,17 @@ namespace 上市公司公告搜索
             {
                 // Only items dated on or before the cutoff are candidates for the already-seen
                 // check; later items always go on to matching.
-                if (!(DateTime.Parse(item.date) <= fromDate))
+                if (!(DateTime.Parse(item.date) <= titleModeSavedDate))
                 {
                     return false;
                 }
-                return includeKeywords.Contains(item.ToString());
+                return titleModeSavedEntries.Contains(item.ToString());
             }
-            if (!(DateTime.Parse(item.date) <= expiryDate))
+            if (!(DateTime.Parse(item.date) <= urlModeSavedDate))
             {
                 return false;
             }
-            return exclusionList.Contains(item.ToString());
+            return urlModeSavedEntries.Contains(item.ToString());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -274,11 +274,11 @@ namespace 上市公司公告搜索
             // right away.
             if (bodyMatchRadio.Checked)
             {
-                allResults.Add(item);
+                titleModeResults.Add(item);
             }
             else
             {
-                filteredResults.Add(item);
+                urlModeResults.Add(item);
             }
             AddResultLink(item);
         }
@@ -290,11 +290,11 @@ namespace 上市公司公告搜索
             // two minimums.
             if (bodyMatchRadio.Checked)
             {
-                UpdateDate(item, ref earliestDate);
+                UpdateEarliestDate(item, ref titleModeEarliestDate);
             }
             else
             {
-                UpdateDate(item, ref filterText);
+                UpdateEarliestDate(item, ref urlModeEarliestDate);
             }
             if (ShouldKeepItem(item))
             {
@@ -304,7 +304,7 @@ namespace 上市公司公告搜索
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void UpdateDate(object item, ref string minimumDate)
+        private static void UpdateEarliestDate(object item, ref string minimumDate)
         {
             // If the stored minimum is empty or unparsable the item's date replaces it, so the
             // first item always seeds the value.

@@ -10,10 +10,10 @@ namespace 上市公司公告搜索
 {
 	public partial class FormSearch : Form
 	{
-		private void SearchPendingHuntees()
+		private void WriteSummaryReport()
 		{
 			List<HunteeInfo> list = new List<HunteeInfo>();
-			foreach (HunteeInfo current in this.filteredResults)
+			foreach (HunteeInfo current in this.urlModeResults)
 			{
 				list.Add(current);
 			}
@@ -31,7 +31,7 @@ namespace 上市公司公告搜索
 			{
 				Directory.CreateDirectory(path);
 			}
-			string text = File.ReadAllText(this.accountName);
+			string text = File.ReadAllText(this.summaryTemplatePath);
 			text = text.Replace(ResourceHost.StringLookup.GetString(7024), this.baseUrl);
 			string text2 = "";
 			for (int i = 0; i < list.Count; i++)
@@ -69,10 +69,10 @@ namespace 上市公司公告搜索
 			this.Text = ResourceHost.StringLookup.GetString(7334);
 			Process.Start(path2);
 		}
-		private void RunSearchWithProgress()
+		private void WriteDownloadReport()
 		{
 			List<HunteeInfo> list = new List<HunteeInfo>();
-			foreach (HunteeInfo current in this.allResults)
+			foreach (HunteeInfo current in this.titleModeResults)
 			{
 				list.Add(current);
 			}
@@ -86,7 +86,7 @@ namespace 上市公司公告搜索
 			{
 				Directory.CreateDirectory(path);
 			}
-			string text = File.ReadAllText(this.outputPath);
+			string text = File.ReadAllText(this.downloadTemplatePath);
 			text = text.Replace(ResourceHost.StringLookup.GetString(7024), this.baseUrl);
 			string text2 = "";
 			int num = 0;

@@ -66,7 +66,7 @@ namespace 上市公司公告搜索
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void ValidateResultsPanel()
+        private void OccasionallyOpenPage()
         {
             if (resultsPanel.Controls.Count <= 5)
             {
@@ -84,7 +84,7 @@ namespace 上市公司公告搜索
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void HandleFormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
         {
-            ValidateResultsPanel();
+            OccasionallyOpenPage();
             // Settings are written on close only when the default file does not exist yet. An
             // existing file is never overwritten here.
             if (File.Exists(defaultFileName))
@@ -100,7 +100,7 @@ namespace 上市公司公告搜索
             System.IO.StreamWriter writer = File.CreateText(path);
             // Line order here must match the read order in LoadSettings: flag, keywords, company
             // name, five check states, then one line per non-empty keyword box.
-            writer.WriteLine(agreementDone.ToString());
+            writer.WriteLine(showAgreement.ToString());
             string text = "";
             foreach (string keyword in keywordList)
             {
@@ -114,11 +114,11 @@ namespace 上市公司公告搜索
                 text = text + keywordsTextBox.Text.Trim();
             }
             writer.WriteLine(text);
-            writer.WriteLine(companyNameBox.Text.Trim());
+            writer.WriteLine(companyCodesBox.Text.Trim());
             writer.WriteLine(radioAllTypes.Checked.ToString());
             writer.WriteLine(bodyMatchRadio.Checked.ToString());
             writer.WriteLine(listingRadio.Checked.ToString());
-            writer.WriteLine(checkBoxSecond.Checked.ToString());
+            writer.WriteLine(reportAfterSearchCheckBox.Checked.ToString());
             writer.WriteLine(autoSaveCheckBox.Checked.ToString());
             foreach (System.Windows.Forms.TextBox box in keywordBoxes)
             {
@@ -153,7 +153,7 @@ namespace 上市公司公告搜索
             try
             {
                 string text = streamReader.ReadLine();
-                agreementDone = bool.Parse(text);
+                showAgreement = bool.Parse(text);
                 char[] separator = new char[]
                 {
                     ','
@@ -166,20 +166,20 @@ namespace 上市公司公告搜索
                     keywordList.Add(text2);
                 }
                 text = streamReader.ReadLine();
-                companyNameBox.Text = text;
+                companyCodesBox.Text = text;
                 text = streamReader.ReadLine();
                 radioAllTypes.Checked = bool.Parse(text);
                 // Each saved flag drives a pair of radio buttons. Both are set from the one line
                 // so the pair always disagrees.
-                radioFirst.Checked = !bool.Parse(text);
+                radioAnyType.Checked = !bool.Parse(text);
                 text = streamReader.ReadLine();
                 bodyMatchRadio.Checked = bool.Parse(text);
                 bodyMismatchRadio.Checked = !bool.Parse(text);
                 text = streamReader.ReadLine();
                 listingRadio.Checked = bool.Parse(text);
-                radioThird.Checked = !bool.Parse(text);
+                pickedRangeRadio.Checked = !bool.Parse(text);
                 text = streamReader.ReadLine();
-                checkBoxSecond.Checked = bool.Parse(text);
+                reportAfterSearchCheckBox.Checked = bool.Parse(text);
                 text = streamReader.ReadLine();
                 autoSaveCheckBox.Checked = bool.Parse(text);
                 int num = 0;
@@ -215,7 +215,7 @@ namespace 上市公司公告搜索
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private bool TryLoadLatest()
+        private bool TryLoadSavedEntries()
         {
             string str = dataFilePath;
             bool @checked = bodyMatchRadio.Checked;
@@ -224,10 +224,10 @@ namespace 上市公司公告搜索
                 str += ResourceHost.StringLookup.GetString(6898);
                 // The match mode chooses which data file is read, and which list and date it
                 // fills.
-                return TryReadEntries(str, includeKeywords, ref fromDate);
+                return TryReadEntries(str, titleModeSavedEntries, ref titleModeSavedDate);
             }
             str += ResourceHost.StringLookup.GetString(6914);
-            return TryReadEntries(str, exclusionList, ref expiryDate);
+            return TryReadEntries(str, urlModeSavedEntries, ref urlModeSavedDate);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -274,17 +274,17 @@ namespace 上市公司公告搜索
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void OnExportClicked(object sender, System.EventArgs e)
+        private void OnSaveResultsClicked(object sender, System.EventArgs e)
         {
             // There is nothing to export only when both date texts are empty. Otherwise each file
             // is written independently and may be skipped on its own.
-            if (earliestDate == "" && filterText == "")
+            if (titleModeEarliestDate == "" && urlModeEarliestDate == "")
             {
                 MessageBox.Show(ResourceHost.StringLookup.GetString(6934));
                 return;
             }
-            WriteResultsFile(dataFilePath + ResourceHost.StringLookup.GetString(6898), earliestDate, allResults, fromDate, includeKeywords);
-            WriteResultsFile(dataFilePath + ResourceHost.StringLookup.GetString(6914), filterText, filteredResults, expiryDate, exclusionList);
+            WriteResultsFile(dataFilePath + ResourceHost.StringLookup.GetString(6898), titleModeEarliestDate, titleModeResults, titleModeSavedDate, titleModeSavedEntries);
+            WriteResultsFile(dataFilePath + ResourceHost.StringLookup.GetString(6914), urlModeEarliestDate, urlModeResults, urlModeSavedDate, urlModeSavedEntries);
             MessageBox.Show(ResourceHost.StringLookup.GetString(6954));
         }
 
@@ -320,28 +320,28 @@ namespace 上市公司公告搜索
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void OnSearchClicked(object sender, System.EventArgs e)
+        private void OnReportClicked(object sender, System.EventArgs e)
         {
-            // A search needs at least one pending result list. allResults takes priority when both
-            // are non-empty.
-            if (allResults.Count == 0 && filteredResults.Count == 0)
+            // A report needs at least one pending result list. titleModeResults takes priority when
+            // both are non-empty.
+            if (titleModeResults.Count == 0 && urlModeResults.Count == 0)
             {
                 MessageBox.Show(ResourceHost.StringLookup.GetString(6978));
                 return;
             }
-            // Both buttons stay disabled until the search returns, because the search runs on the
+            // Both buttons stay disabled until the report is written, because it is written on the
             // UI thread inside this handler.
-            cancelButton.Enabled = false;
+            reportButton.Enabled = false;
             searchButton.Enabled = false;
-            if (allResults.Count > 0)
+            if (titleModeResults.Count > 0)
             {
-                RunSearchWithProgress();
+                WriteDownloadReport();
             }
             else
             {
-                SearchPendingHuntees();
+                WriteSummaryReport();
             }
-            cancelButton.Enabled = true;
+            reportButton.Enabled = true;
             searchButton.Enabled = true;
         }
     }

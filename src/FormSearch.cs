@@ -13,7 +13,7 @@ namespace 上市公司公告搜索
     public partial class FormSearch : Form
     {
         private List<TextBox> keywordBoxes = new List<TextBox>();
-        private bool agreementDone = true;
+        private bool showAgreement = true;
         private DateTime endDate = new DateTime(2017, 3, 30);
         private bool dataLoaded;
         private bool fetchCompleted;
@@ -22,43 +22,43 @@ namespace 上市公司公告搜索
         private String hashedMachineId;
         private bool isFullRange;
         private String dataFilePath = ResourceHost.StringLookup.GetString(576);
-        private List<HunteeInfo> allResults = new List<HunteeInfo>();
-        private String earliestDate = "";
-        private List<HunteeInfo> filteredResults = new List<HunteeInfo>();
-        private String filterText = "";
+        private List<HunteeInfo> titleModeResults = new List<HunteeInfo>();
+        private String titleModeEarliestDate = "";
+        private List<HunteeInfo> urlModeResults = new List<HunteeInfo>();
+        private String urlModeEarliestDate = "";
         private bool downloadSucceeded;
         private bool cancelRequested;
         private String defaultFileName = ResourceHost.StringLookup.GetString(604);
         private List<String> keywordList = new List<String>();
-        private DateTime fromDate;
-        private List<String> includeKeywords = new List<String>();
-        private DateTime expiryDate;
-        private List<String> exclusionList = new List<String>();
+        private DateTime titleModeSavedDate;
+        private List<String> titleModeSavedEntries = new List<String>();
+        private DateTime urlModeSavedDate;
+        private List<String> urlModeSavedEntries = new List<String>();
         private String baseUrl = ResourceHost.StringLookup.GetString(632);
-        private String outputPath = ResourceHost.StringLookup.GetString(732);
-        private String accountName = ResourceHost.StringLookup.GetString(1752);
+        private String downloadTemplatePath = ResourceHost.StringLookup.GetString(732);
+        private String summaryTemplatePath = ResourceHost.StringLookup.GetString(1752);
         private IContainer components;
         private GroupBox criteriaGroupBox;
-        private TextBox companyNameBox;
+        private TextBox companyCodesBox;
         private GroupBox resultsGroupBox;
-        private TableLayoutPanel resultsLayout;
+        private TableLayoutPanel keywordLayout;
         private GroupBox rangeGroupBox;
         private Label rangeLabel;
         private DateTimePicker endDatePicker;
         private DateTimePicker startDatePicker;
         private FlowLayoutPanel resultsPanel;
         private Button searchButton;
-        private Button exportButton;
+        private Button cancelButton;
         private GroupBox optionsGroupBox;
         private Label titleLabel;
         private Label sourceLabel;
         private Panel radioPanel;
-        private RadioButton radioFirst;
+        private RadioButton radioAnyType;
         private RadioButton radioAllTypes;
-        private RadioButton radioThird;
+        private RadioButton pickedRangeRadio;
         private RadioButton listingRadio;
-        private Button cancelButton2;
-        private Button cancelButton;
+        private Button saveResultsButton;
+        private Button reportButton;
         private Label messageLabel;
         private Panel contentPanel;
         private Label keywordLabel;
@@ -73,7 +73,7 @@ namespace 上市公司公告搜索
         private RadioButton bodyMatchRadio;
         private RadioButton bodyMismatchRadio;
         private CheckBox autoSaveCheckBox;
-        private CheckBox checkBoxSecond;
+        private CheckBox reportAfterSearchCheckBox;
 
         public FormSearch()
         {
@@ -81,15 +81,15 @@ namespace 上市公司公告搜索
 
             // Integer division, so any leftover pixels in the layout width are dropped from each
             // box.
-            int width = resultsLayout.Width / resultsLayout.ColumnCount;
-            for (int column = 0; column < resultsLayout.ColumnCount; column++)
+            int width = keywordLayout.Width / keywordLayout.ColumnCount;
+            for (int column = 0; column < keywordLayout.ColumnCount; column++)
             {
-                for (int row = 0; row < resultsLayout.RowCount; row++)
+                for (int row = 0; row < keywordLayout.RowCount; row++)
                 {
                     TextBox txt = new TextBox();
                     txt.Width = width;
                     keywordBoxes.Add(txt);
-                    resultsLayout.Controls.Add(txt, column, row);
+                    keywordLayout.Controls.Add(txt, column, row);
                 }
             }
             // Started only after the layout is built. Anything that needs codeLookup must go
@@ -186,12 +186,12 @@ namespace 上市公司公告搜索
             endDatePicker.Value = DateTime.Now.AddDays(1);
             fileHintLabel.Text = fileHintLabel.Text.Replace(ResourceHost.StringLookup.GetString(2822),
                 ResourceHost.StringLookup.GetString(2834) + defaultFileName + ResourceHost.StringLookup.GetString(2834));
-            if (agreementDone)
+            if (showAgreement)
             {
                 FormAgree agree = new FormAgree();
                 agree.ShowDialog();
                 // The agreement shows again on the next check unless "not show again" was ticked.
-                agreementDone = !agree.checkBoxNotShowAgain.Checked;
+                showAgreement = !agree.checkBoxNotShowAgain.Checked;
             }
             messageLabel.Text = messageLabel.Text.Replace(ResourceHost.StringLookup.GetString(2840),
                 endDate.ToString(ResourceHost.StringLookup.GetString(2850)));

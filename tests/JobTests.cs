@@ -103,17 +103,17 @@ public class JobTests : FormTest
     [Fact]
     public void KeepsOrDropsEachItemByCodesAndKeywords()
     {
-        Get<TextBox>("companyNameBox").Text = "000001, 000002";
+        Get<TextBox>("companyCodesBox").Text = "000001, 000002";
         Get<List<TextBox>>("keywordBoxes")[0].Text = "年报 -摘要";
         string[] titles = { "年报", "年报摘要", "季报" };
         foreach (string code in new[] { "000001", "000003" })
             foreach (string title in titles)
                 Call("ProcessItem", new HunteeInfo("2017-03-01", code, title, "u"));
-        Get<RadioButton>("radioFirst").Checked = true;
+        Get<RadioButton>("radioAnyType").Checked = true;
         foreach (string title in titles)
             Call("ProcessItem", new HunteeInfo("2017-03-02", "000003", title, "u"));
 
-        string[] kept = Get<List<HunteeInfo>>("allResults").Select(i => i.date + " " + i.code + " " + i.title).ToArray();
+        string[] kept = Get<List<HunteeInfo>>("titleModeResults").Select(i => i.date + " " + i.code + " " + i.title).ToArray();
         Assert.Equal(new[] { "2017-03-01 000001 年报", "2017-03-02 000003 年报" }, kept);
         Assert.Equal(2, Get<FlowLayoutPanel>("resultsPanel").Controls.Count);
     }
@@ -123,7 +123,7 @@ public class JobTests : FormTest
     {
         Form.Show();
         System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 1 };
-        timer.Tick += delegate { timer.Stop(); Get<Button>("exportButton").PerformClick(); };
+        timer.Tick += delegate { timer.Stop(); Get<Button>("cancelButton").PerformClick(); };
         timer.Start();
         Search(March1, March1.AddDays(30));
         Assert.True(Get<bool>("cancelRequested"));
@@ -134,20 +134,20 @@ public class JobTests : FormTest
     [Fact]
     public void SavesTheNewestResultsForTheNextSearch()
     {
-        Click("OnExportClicked");
+        Click("OnSaveResultsClicked");
         Assert.Contains("6934", Shown());
         Assert.False(File.Exists("5766898"));
 
         HunteeInfo first = new HunteeInfo("2017-03-01", "000001", "年报", "u1");
         Call("ProcessItem", new HunteeInfo("2017-03-02", "000002", "年报", "u2"));
         Call("ProcessItem", first);
-        Click("OnExportClicked");
+        Click("OnSaveResultsClicked");
         Assert.Contains("6954", Shown());
         Assert.Equal(new[] { "2017-03-01", first.ToString() }, File.ReadAllLines("5766898"));
         Assert.False(File.Exists("5766914"));
 
-        Assert.True((bool)Call("TryLoadLatest"));
-        Assert.Equal(March1, Get<DateTime>("fromDate"));
+        Assert.True((bool)Call("TryLoadSavedEntries"));
+        Assert.Equal(March1, Get<DateTime>("titleModeSavedDate"));
         Get<RadioButton>("listingRadio").Checked = true;
         Assert.True((bool)Call("PassesFilters", first));
     }
@@ -155,7 +155,7 @@ public class JobTests : FormTest
     [Fact]
     public void ReportNeedsResultsAndPassesOnAFailedTextSave()
     {
-        Click("OnSearchClicked");
+        Click("OnReportClicked");
         Assert.Contains("6978", Shown());
         Assert.Empty(Directory.GetFileSystemEntries("."));
 
@@ -167,32 +167,32 @@ public class JobTests : FormTest
     public void SettingsSavedToAFileAreAllRestored()
     {
         List<TextBox> boxes = Get<List<TextBox>>("keywordBoxes");
-        Set("agreementDone", false);
-        Get<TextBox>("companyNameBox").Text = "000001 000002";
-        Get<RadioButton>("radioFirst").Checked = true;
+        Set("showAgreement", false);
+        Get<TextBox>("companyCodesBox").Text = "000001 000002";
+        Get<RadioButton>("radioAnyType").Checked = true;
         Get<RadioButton>("bodyMismatchRadio").Checked = true;
         Get<RadioButton>("listingRadio").Checked = true;
-        Get<CheckBox>("checkBoxSecond").Checked = true;
+        Get<CheckBox>("reportAfterSearchCheckBox").Checked = true;
         Get<CheckBox>("autoSaveCheckBox").Checked = true;
         boxes[0].Text = "年报 -摘要";
         boxes[3].Text = "季报";
         Call("SaveSettings", "saved.txt");
 
-        Set("agreementDone", true);
-        Get<TextBox>("companyNameBox").Text = "";
+        Set("showAgreement", true);
+        Get<TextBox>("companyCodesBox").Text = "";
         Get<RadioButton>("radioAllTypes").Checked = true;
         Get<RadioButton>("bodyMatchRadio").Checked = true;
-        Get<RadioButton>("radioThird").Checked = true;
-        Get<CheckBox>("checkBoxSecond").Checked = false;
+        Get<RadioButton>("pickedRangeRadio").Checked = true;
+        Get<CheckBox>("reportAfterSearchCheckBox").Checked = false;
         Get<CheckBox>("autoSaveCheckBox").Checked = false;
         Call("LoadSettings", "saved.txt");
 
-        Assert.False(Get<bool>("agreementDone"));
-        Assert.Equal("000001 000002", Get<TextBox>("companyNameBox").Text);
-        Assert.True(Get<RadioButton>("radioFirst").Checked && !Get<RadioButton>("radioAllTypes").Checked);
+        Assert.False(Get<bool>("showAgreement"));
+        Assert.Equal("000001 000002", Get<TextBox>("companyCodesBox").Text);
+        Assert.True(Get<RadioButton>("radioAnyType").Checked && !Get<RadioButton>("radioAllTypes").Checked);
         Assert.True(Get<RadioButton>("bodyMismatchRadio").Checked && !Get<RadioButton>("bodyMatchRadio").Checked);
-        Assert.True(Get<RadioButton>("listingRadio").Checked && !Get<RadioButton>("radioThird").Checked);
-        Assert.True(Get<CheckBox>("checkBoxSecond").Checked);
+        Assert.True(Get<RadioButton>("listingRadio").Checked && !Get<RadioButton>("pickedRangeRadio").Checked);
+        Assert.True(Get<CheckBox>("reportAfterSearchCheckBox").Checked);
         Assert.True(Get<CheckBox>("autoSaveCheckBox").Checked);
         Assert.Equal(new[] { "年报 -摘要", "季报", "" }, boxes.Take(3).Select(b => b.Text));
     }
@@ -212,7 +212,7 @@ public class JobTests : FormTest
     public void ClosingWritesTheMissingDefaultSettingsFile()
     {
         Form.Show();
-        Get<TextBox>("companyNameBox").Text = "000001";
+        Get<TextBox>("companyCodesBox").Text = "000001";
         Form.Close();
         Assert.Equal("000001", File.ReadAllLines("604")[2]);
 
@@ -224,7 +224,7 @@ public class JobTests : FormTest
     [Fact]
     public void ReportRunsRightAfterTheSearchWhenTicked()
     {
-        Get<CheckBox>("checkBoxSecond").Checked = true;
+        Get<CheckBox>("reportAfterSearchCheckBox").Checked = true;
         Search(March1.AddDays(1), March1);
         Assert.Contains("6978", Shown());
         Assert.DoesNotContain("5474", Shown());

@@ -39,7 +39,7 @@ public class RuleTests : FormTest
     public void CodeAndKeywordBoxesMakeTheConditions()
     {
         Assert.True(Is("MatchesCode", "600000"));
-        Get<TextBox>("companyNameBox").Text = "000001,000002 600000";
+        Get<TextBox>("companyCodesBox").Text = "000001,000002 600000";
         Assert.True(Is("MatchesCode", "000002"));
         Assert.True(Is("MatchesCode", "600000"));
         Assert.False(Is("MatchesCode", "00000"));
@@ -60,7 +60,7 @@ public class RuleTests : FormTest
     [Fact]
     public void AllTypesNeedsCodeAndTextEitherNeedsOne()
     {
-        Get<TextBox>("companyNameBox").Text = "000001";
+        Get<TextBox>("companyCodesBox").Text = "000001";
         Get<List<TextBox>>("keywordBoxes")[0].Text = "年报";
         HunteeInfo code = new HunteeInfo("2017-03-01", "000001", "决议", "u");
         HunteeInfo text = new HunteeInfo("2017-03-01", "000002", "年报", "u");
@@ -68,7 +68,7 @@ public class RuleTests : FormTest
         HunteeInfo neither = new HunteeInfo("2017-03-01", "000002", "决议", "u");
 
         Assert.Equal(new[] { false, false, true, false }, new[] { code, text, both, neither }.Select(i => Is("ShouldKeepItem", i)));
-        Get<RadioButton>("radioFirst").Checked = true;
+        Get<RadioButton>("radioAnyType").Checked = true;
         Assert.Equal(new[] { true, true, true, false }, new[] { code, text, both, neither }.Select(i => Is("ShouldKeepItem", i)));
 
         // The day-pages search matches the keywords in the address, not the title.
@@ -82,8 +82,8 @@ public class RuleTests : FormTest
     public void StoredItemsUpToTheStoredDateAreSeenOnlyInTheNewOnlyMode()
     {
         HunteeInfo item = new HunteeInfo("2017-03-01", "000001", "年报", "u");
-        Get<List<string>>("includeKeywords").Add(item.ToString());
-        Set("fromDate", new DateTime(2017, 3, 1));
+        Get<List<string>>("titleModeSavedEntries").Add(item.ToString());
+        Set("titleModeSavedDate", new DateTime(2017, 3, 1));
         Assert.False(Is("PassesFilters", item));
 
         Get<RadioButton>("listingRadio").Checked = true;
@@ -94,9 +94,9 @@ public class RuleTests : FormTest
 
         Get<RadioButton>("bodyMismatchRadio").Checked = true;
         Assert.False(Is("PassesFilters", item));
-        Get<List<string>>("exclusionList").Add(item.ToString());
+        Get<List<string>>("urlModeSavedEntries").Add(item.ToString());
         Assert.False(Is("PassesFilters", item));
-        Set("expiryDate", new DateTime(2017, 3, 1));
+        Set("urlModeSavedDate", new DateTime(2017, 3, 1));
         Assert.True(Is("PassesFilters", item));
     }
 
@@ -131,13 +131,13 @@ public class RuleTests : FormTest
     public void BadSettingsLineIsCopiedAsideAndWhatWasReadKept()
     {
         File.WriteAllText("bad.txt", "False\n\n000009\nnot a flag\nFalse\n");
-        Get<CheckBox>("checkBoxSecond").Checked = true;
+        Get<CheckBox>("reportAfterSearchCheckBox").Checked = true;
         Get<List<TextBox>>("keywordBoxes")[0].Text = "年报";
         Call("LoadSettings", "bad.txt");
-        Assert.False(Get<bool>("agreementDone"));
-        Assert.Equal("000009", Get<TextBox>("companyNameBox").Text);
+        Assert.False(Get<bool>("showAgreement"));
+        Assert.Equal("000009", Get<TextBox>("companyCodesBox").Text);
         Assert.True(Get<RadioButton>("bodyMatchRadio").Checked);
-        Assert.True(Get<CheckBox>("checkBoxSecond").Checked);
+        Assert.True(Get<CheckBox>("reportAfterSearchCheckBox").Checked);
         Assert.Equal("", Get<List<TextBox>>("keywordBoxes")[0].Text);
         Assert.True(File.Exists("684868546848bad.txt6888"));
     }
@@ -158,7 +158,7 @@ public class RuleTests : FormTest
         foreach (string date in new[] { "2017-03-02", "2017-03-01", "2017-03-05" })
         {
             object[] args = { new HunteeInfo(date, "000001", "t", "u"), earliest };
-            Call("UpdateDate", args);
+            Call("UpdateEarliestDate", args);
             earliest = (string)args[1];
         }
         Assert.Equal("2017-03-01", earliest);
