@@ -304,7 +304,7 @@ namespace 上市公司公告搜索
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void UpdateEarliestDate(object item, ref string minimumDate)
+        private static void UpdateEarliestDate(HunteeInfo item, ref string minimumDate)
         {
             // If the stored minimum is empty or unparsable the item's date replaces it, so the
             // first item always seeds the value.
@@ -313,14 +313,14 @@ namespace 上市公司公告搜索
                 DateTime d = DateTime.Parse(minimumDate);
                 // An unparsable item date also lands in the catch and overwrites the minimum with
                 // that text.
-                if (DateTime.Parse(((HunteeInfo)item).date) < d)
+                if (DateTime.Parse(item.date) < d)
                 {
-                    minimumDate = ((HunteeInfo)item).date;
+                    minimumDate = item.date;
                 }
             }
             catch
             {
-                minimumDate = ((HunteeInfo)item).date;
+                minimumDate = item.date;
             }
         }
 

@@ -147,9 +147,9 @@ namespace 上市公司公告搜索
 				throw;
 			}
 		}
-		private static string ExtractPdfText(object o)
+		private static string ExtractPdfText(string path)
 		{
-			using (iTextSharp.text.pdf.PdfReader pdfReader = new iTextSharp.text.pdf.PdfReader((string)o))
+			using (iTextSharp.text.pdf.PdfReader pdfReader = new iTextSharp.text.pdf.PdfReader(path))
 			{
 				StringBuilder stringBuilder = new StringBuilder();
 				// iTextSharp page numbers start at 1.

@@ -218,8 +218,7 @@ namespace 上市公司公告搜索
         private bool TryLoadSavedEntries()
         {
             string str = dataFilePath;
-            bool @checked = bodyMatchRadio.Checked;
-            if (@checked)
+            if (bodyMatchRadio.Checked)
             {
                 str += ResourceHost.StringLookup.GetString(6898);
                 // The match mode chooses which data file is read, and which list and date it
@@ -231,19 +230,18 @@ namespace 上市公司公告搜索
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static bool TryReadEntries(object path, System.Collections.Generic.List<string> entries, ref System.DateTime lastDate)
+        private static bool TryReadEntries(string path, List<string> entries, ref DateTime lastDate)
         {
             bool result;
             // A missing file returns false and leaves the entries and lastDate untouched.
-            if (!File.Exists((string)path))
+            if (!File.Exists(path))
             {
                 result = false;
             }
             else
             {
                 entries.Clear();
-                StreamReader streamReader = new StreamReader((string)path);
-                bool flag = true;
+                StreamReader streamReader = new StreamReader(path);
                 try
                 {
                     string text = streamReader.ReadLine();
@@ -259,7 +257,7 @@ namespace 上市公司公告搜索
                             entries.Add(text.Trim());
                         }
                     }
-                    result = flag;
+                    result = true;
                 }
                 catch
                 {
@@ -289,30 +287,29 @@ namespace 上市公司公告搜索
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void WriteResultsFile(object path, object dateText, System.Collections.Generic.List<HunteeInfo> results, System.DateTime lastDate, System.Collections.Generic.List<string> entries)
+        private static void WriteResultsFile(string path, string dateText, List<HunteeInfo> results, DateTime lastDate, List<string> entries)
         {
             // An empty date text writes nothing. Any earlier file at that path is left as it was.
-            if ((string)dateText != "")
+            if (dateText != "")
             {
-                System.IO.StreamWriter streamWriter = System.IO.File.CreateText((string)path);
-                streamWriter.WriteLine((string)dateText);
+                StreamWriter streamWriter = File.CreateText(path);
+                streamWriter.WriteLine(dateText);
                 foreach (HunteeInfo current in results)
                 {
                     // Only results whose date string is exactly the header date are written.
                     // Results from other days are left out.
-                    if ((string)dateText == current.date)
+                    if (dateText == current.date)
                     {
                         streamWriter.WriteLine(current.ToString());
                     }
                 }
                 // Stored entries are appended only when they belong to the same date as the
                 // header. Otherwise the file holds just that day's results.
-                if (lastDate == DateTime.Parse((string)dateText))
+                if (lastDate == DateTime.Parse(dateText))
                 {
                     foreach (string s in entries)
                     {
-                        string value = s.ToString();
-                        streamWriter.WriteLine(value);
+                        streamWriter.WriteLine(s);
                     }
                 }
                 streamWriter.Close();
