@@ -20,20 +20,20 @@ namespace 上市公司公告搜索
 			// The sort order comes from HunteeInfo's own comparison; grouping below scans every
 			// later entry, so it does not depend on matching codes being adjacent.
 			list.Sort();
-			string path = ResourceHost.StringLookup.GetString(6996);
+			string folder = ResourceHost.StringLookup.GetString(6996);
 			// A plain file at the output path would make CreateDirectory fail, so it is removed
 			// first.
-			if (File.Exists(path))
+			if (File.Exists(folder))
 			{
-				File.Delete(path);
+				File.Delete(folder);
 			}
-			if (!Directory.Exists(path))
+			if (!Directory.Exists(folder))
 			{
-				Directory.CreateDirectory(path);
+				Directory.CreateDirectory(folder);
 			}
-			string text = File.ReadAllText(this.summaryTemplatePath);
-			text = text.Replace(ResourceHost.StringLookup.GetString(7024), this.baseUrl);
-			string text2 = "";
+			string report = File.ReadAllText(this.summaryTemplatePath);
+			report = report.Replace(ResourceHost.StringLookup.GetString(7024), this.baseUrl);
+			string rows = "";
 			for (int i = 0; i < list.Count; i++)
 			{
 				HunteeInfo hunteeInfo = list[i];
@@ -44,30 +44,30 @@ namespace 上市公司公告搜索
 				{
 					continue;
 				}
-				text2 += this.BuildHunteeSummary(hunteeInfo);
+				rows += this.BuildHunteeSummary(hunteeInfo);
 				for (int k = i + 1; k < list.Count; k++)
 				{
 					if (hunteeInfo.code == list[k].code)
 					{
-						text2 += this.BuildHunteeSummary(list[k]);
+						rows += this.BuildHunteeSummary(list[k]);
 						list[k].touched = true;
 					}
 					// Lets the form repaint and handle input during the nested loop, which is
 					// quadratic in the number of results.
 					Application.DoEvents();
 				}
-				text2 += ResourceHost.StringLookup.GetString(7040);
+				rows += ResourceHost.StringLookup.GetString(7040);
 			}
-			text = text.Replace(ResourceHost.StringLookup.GetString(7210), text2);
-			text = text.Replace(ResourceHost.StringLookup.GetString(7226), ResourceHost.StringLookup.GetString(7238) + DateTime.Now.ToString(ResourceHost.StringLookup.GetString(7264)));
+			report = report.Replace(ResourceHost.StringLookup.GetString(7210), rows);
+			report = report.Replace(ResourceHost.StringLookup.GetString(7226), ResourceHost.StringLookup.GetString(7238) + DateTime.Now.ToString(ResourceHost.StringLookup.GetString(7264)));
 			// The file name takes its timestamp from the same format as the report header, so a
 			// report and its name stay matched.
-			string path2 = path + ResourceHost.StringLookup.GetString(7296) + DateTime.Now.ToString(ResourceHost.StringLookup.GetString(7264)) + ResourceHost.StringLookup.GetString(7322);
-			StreamWriter streamWriter = new StreamWriter(path2);
-			streamWriter.Write(text);
+			string reportPath = folder + ResourceHost.StringLookup.GetString(7296) + DateTime.Now.ToString(ResourceHost.StringLookup.GetString(7264)) + ResourceHost.StringLookup.GetString(7322);
+			StreamWriter streamWriter = new StreamWriter(reportPath);
+			streamWriter.Write(report);
 			streamWriter.Close();
 			this.Text = ResourceHost.StringLookup.GetString(7334);
-			Process.Start(path2);
+			Process.Start(reportPath);
 		}
 		private void WriteDownloadReport()
 		{
@@ -77,19 +77,19 @@ namespace 上市公司公告搜索
 				list.Add(current);
 			}
 			list.Sort();
-			string path = ResourceHost.StringLookup.GetString(6996);
-			if (File.Exists(path))
+			string folder = ResourceHost.StringLookup.GetString(6996);
+			if (File.Exists(folder))
 			{
-				File.Delete(path);
+				File.Delete(folder);
 			}
-			if (!Directory.Exists(path))
+			if (!Directory.Exists(folder))
 			{
-				Directory.CreateDirectory(path);
+				Directory.CreateDirectory(folder);
 			}
-			string text = File.ReadAllText(this.downloadTemplatePath);
-			text = text.Replace(ResourceHost.StringLookup.GetString(7024), this.baseUrl);
-			string text2 = "";
-			int num = 0;
+			string report = File.ReadAllText(this.downloadTemplatePath);
+			report = report.Replace(ResourceHost.StringLookup.GetString(7024), this.baseUrl);
+			string rows = "";
+			int written = 0;
 			for (int i = 0; i < list.Count; i++)
 			{
 				HunteeInfo hunteeInfo = list[i];
@@ -97,47 +97,47 @@ namespace 上市公司公告搜索
 				{
 					continue;
 				}
-				text2 += this.BuildAnnouncementRecord(path, hunteeInfo);
-				num++;
+				rows += this.BuildAnnouncementRecord(folder, hunteeInfo);
+				written++;
 				for (int k = i + 1; k < list.Count; k++)
 				{
 					if (hunteeInfo.code == list[k].code)
 					{
-						text2 += this.BuildAnnouncementRecord(path, list[k]);
+						rows += this.BuildAnnouncementRecord(folder, list[k]);
 						list[k].touched = true;
-						num++;
+						written++;
 					}
 					// Integer percent of entries written so far, e.g. 3 of 12 gives 25. list.Count
 					// is at least 1 inside this loop.
-					this.Text = ResourceHost.StringLookup.GetString(7420) + num * 100 / list.Count + ResourceHost.StringLookup.GetString(7478);
+					this.Text = ResourceHost.StringLookup.GetString(7420) + written * 100 / list.Count + ResourceHost.StringLookup.GetString(7478);
 					Application.DoEvents();
 				}
-				text2 += ResourceHost.StringLookup.GetString(7512);
+				rows += ResourceHost.StringLookup.GetString(7512);
 			}
-			text = text.Replace(ResourceHost.StringLookup.GetString(7210), text2);
-			text = text.Replace(ResourceHost.StringLookup.GetString(7226), ResourceHost.StringLookup.GetString(7738) + DateTime.Now.ToString(ResourceHost.StringLookup.GetString(7264)));
-			string path2 = path + ResourceHost.StringLookup.GetString(7764) + DateTime.Now.ToString(ResourceHost.StringLookup.GetString(7264)) + ResourceHost.StringLookup.GetString(7322);
-			StreamWriter streamWriter = new StreamWriter(path2);
-			streamWriter.Write(text);
+			report = report.Replace(ResourceHost.StringLookup.GetString(7210), rows);
+			report = report.Replace(ResourceHost.StringLookup.GetString(7226), ResourceHost.StringLookup.GetString(7738) + DateTime.Now.ToString(ResourceHost.StringLookup.GetString(7264)));
+			string reportPath = folder + ResourceHost.StringLookup.GetString(7764) + DateTime.Now.ToString(ResourceHost.StringLookup.GetString(7264)) + ResourceHost.StringLookup.GetString(7322);
+			StreamWriter streamWriter = new StreamWriter(reportPath);
+			streamWriter.Write(report);
 			streamWriter.Close();
 			this.Text = ResourceHost.StringLookup.GetString(7334);
-			Process.Start(path2);
+			Process.Start(reportPath);
 		}
-		private void SaveTextToFile(string data, string outcsvpath, string head)
+		private void SaveTextToFile(string data, string path, string head)
 		{
 			try
 			{
-				string str = head + ResourceHost.StringLookup.GetString(5536);
+				string text = head + ResourceHost.StringLookup.GetString(5536);
 				// Entities are decoded before the pattern replacement, so the pattern sees plain
 				// text.
-				str += HttpUtility.HtmlDecode(data);
-				str = Regex.Replace(str, ResourceHost.StringLookup.GetString(7790), this.baseUrl);
+				text += HttpUtility.HtmlDecode(data);
+				text = Regex.Replace(text, ResourceHost.StringLookup.GetString(7790), this.baseUrl);
 				// FileMode.Create overwrites any existing file at the path.
-				using (FileStream fileStream = new FileStream(outcsvpath, FileMode.Create))
+				using (FileStream fileStream = new FileStream(path, FileMode.Create))
 				{
 					using (StreamWriter streamWriter = new StreamWriter(fileStream, Encoding.UTF8))
 					{
-						streamWriter.Write(str);
+						streamWriter.Write(text);
 					}
 				}
 			}
@@ -153,9 +153,9 @@ namespace 上市公司公告搜索
 			{
 				StringBuilder stringBuilder = new StringBuilder();
 				// iTextSharp page numbers start at 1.
-				for (int num = 1; num <= pdfReader.NumberOfPages; num++)
+				for (int page = 1; page <= pdfReader.NumberOfPages; page++)
 				{
-					string[] array = iTextSharp.text.pdf.parser.PdfTextExtractor.GetTextFromPage(pdfReader, num).Split(new char[]
+					string[] lines = iTextSharp.text.pdf.parser.PdfTextExtractor.GetTextFromPage(pdfReader, page).Split(new char[]
 					{
 						'\n',
 						'\r'
@@ -163,46 +163,46 @@ namespace 上市公司公告搜索
 					// Counts consecutive whitespace-only lines. Fully empty lines are already
 					// dropped by the split, so in a run of three blank lines only the first is
 					// kept.
-					int num2 = 0;
-					for (int i = 0; i < array.Length; i++)
+					int blankRun = 0;
+					for (int i = 0; i < lines.Length; i++)
 					{
-						string text = array[i];
-						if (text.Trim().Length != 0)
+						string line = lines[i];
+						if (line.Trim().Length != 0)
 						{
-							num2 = 0;
+							blankRun = 0;
 						}
 						else
 						{
-							num2++;
+							blankRun++;
 						}
-						if (num2 < 2)
+						if (blankRun < 2)
 						{
-							stringBuilder.AppendLine(text.Replace(ResourceHost.StringLookup.GetString(3380), ""));
+							stringBuilder.AppendLine(line.Replace(ResourceHost.StringLookup.GetString(3380), ""));
 						}
 					}
 					stringBuilder.AppendLine("");
 					// A page marker follows every page, including the last one.
-					stringBuilder.AppendLine(ResourceHost.StringLookup.GetString(7934) + num + ResourceHost.StringLookup.GetString(7958));
+					stringBuilder.AppendLine(ResourceHost.StringLookup.GetString(7934) + page + ResourceHost.StringLookup.GetString(7958));
 				}
 				return stringBuilder.ToString();
 			}
 		}
-		private string BuildHunteeSummary(HunteeInfo o)
+		private string BuildHunteeSummary(HunteeInfo item)
 		{
-			string text = ResourceHost.StringLookup.GetString(7980);
-			text = text + ResourceHost.StringLookup.GetString(8054) + HttpUtility.HtmlEncode(o.date) + ResourceHost.StringLookup.GetString(8066);
-			text = text + ResourceHost.StringLookup.GetString(8054) + HttpUtility.HtmlEncode(o.code) + ResourceHost.StringLookup.GetString(8066);
-			text = string.Concat(new string[]
+			string row = ResourceHost.StringLookup.GetString(7980);
+			row = row + ResourceHost.StringLookup.GetString(8054) + HttpUtility.HtmlEncode(item.date) + ResourceHost.StringLookup.GetString(8066);
+			row = row + ResourceHost.StringLookup.GetString(8054) + HttpUtility.HtmlEncode(item.code) + ResourceHost.StringLookup.GetString(8066);
+			row = string.Concat(new string[]
 			{
-				text,
+				row,
 				ResourceHost.StringLookup.GetString(8080),
-				HttpUtility.HtmlAttributeEncode(o.url),
+				HttpUtility.HtmlAttributeEncode(item.url),
 				ResourceHost.StringLookup.GetString(8136),
-				HttpUtility.HtmlEncode(o.title),
+				HttpUtility.HtmlEncode(item.title),
 				ResourceHost.StringLookup.GetString(8142)
 			});
-			text += ResourceHost.StringLookup.GetString(8164);
-			return text;
+			row += ResourceHost.StringLookup.GetString(8164);
+			return row;
 		}
 	}
 }
