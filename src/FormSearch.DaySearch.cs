@@ -127,7 +127,6 @@ namespace 上市公司公告搜索
             string content = "";
             string err = "";
             int maxTimes = 1000;
-            WebClient wClient = null;
             // Each attempt builds a new client. Up to 1000 attempts are made and the loop stops at
             // the first success. After the last failure, err still holds that error, so the throw
             // below reports it.
@@ -137,7 +136,7 @@ namespace 上市公司公告搜索
                 try
                 {
                     string sUrl = string.Concat(new object[] { ResourceHost.StringLookup.GetString(5734), page, ResourceHost.StringLookup.GetString(5928), day.ToString(ResourceHost.StringLookup.GetString(2850)) });
-                    using (wClient = new WebClient())
+                    using (WebClient wClient = new WebClient())
                     {
                         if (downloadSucceeded)
                         {

@@ -23,7 +23,7 @@ namespace 上市公司公告搜索
             int result = 0;
             try
             {
-                result = int.Parse(match.Groups[1].Value.ToString());
+                result = int.Parse(match.Groups[1].Value);
             }
             catch
             {
@@ -327,11 +327,11 @@ namespace 上市公司公告搜索
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ExtractItems(string str)
         {
-            string nowHtml = new Regex(ResourceHost.StringLookup.GetString(3642)).Match(str).Groups[1].Value.ToString();
-            int num = nowHtml.IndexOf(ResourceHost.StringLookup.GetString(3676));
+            string nowHtml = new Regex(ResourceHost.StringLookup.GetString(3642)).Match(str).Groups[1].Value;
+            int end = nowHtml.IndexOf(ResourceHost.StringLookup.GetString(3676));
             // Keeps the text up to and including a five-character closing marker; if the marker is
-            // missing, num is -1 and only the first four characters remain.
-            nowHtml = nowHtml.Substring(0, num + 5);
+            // missing, end is -1 and only the first four characters remain.
+            nowHtml = nowHtml.Substring(0, end + 5);
             MatchCollection matchCollection = new Regex(ResourceHost.StringLookup.GetString(3692)).Matches(nowHtml);
             for (int i = 0; i < matchCollection.Count; i++)
             {

@@ -30,22 +30,16 @@ namespace 上市公司公告搜索
                 {
                     return;
                 }
-                if (ReturnTrue())
-                {
-                    this.Text = string.Concat(ResourceHost.StringLookup.GetString(6724), day.ToString(ResourceHost.StringLookup.GetString(2850)), ResourceHost.StringLookup.GetString(6528));
-                    SearchDateRange(day, day);
-                }
+                this.Text = string.Concat(ResourceHost.StringLookup.GetString(6724), day.ToString(ResourceHost.StringLookup.GetString(2850)), ResourceHost.StringLookup.GetString(6528));
+                SearchDateRange(day, day);
                 // The cancel flag is checked again between the two searches. A cancel raised
                 // during the first search of a day skips the second search for that same day.
                 if (cancelRequested)
                 {
                     return;
                 }
-                if (ReturnTrue())
-                {
-                    this.Text = string.Concat(ResourceHost.StringLookup.GetString(6744), day.ToString(ResourceHost.StringLookup.GetString(2850)), ResourceHost.StringLookup.GetString(6528));
-                    ReadIOListFromNet(day, day);
-                }
+                this.Text = string.Concat(ResourceHost.StringLookup.GetString(6744), day.ToString(ResourceHost.StringLookup.GetString(2850)), ResourceHost.StringLookup.GetString(6528));
+                ReadIOListFromNet(day, day);
                 // The range is walked one day at a time. Each search is called with the same day
                 // as start and stop, so the trial check above applies to every single day.
                 day = day.AddDays(1.0);
