@@ -182,19 +182,19 @@ namespace 上市公司公告搜索
         {
             Match match = new Regex(ResourceHost.StringLookup.GetString(6026) + ResourceHost.StringLookup.GetString(3576)).Match(content);
             string time = day.ToString(ResourceHost.StringLookup.GetString(2850));
-            string part1 = match.Groups[1].Value;
+            string itemTitle = match.Groups[1].Value;
             string part2 = match.Groups[2].Value;
-            string part3 = match.Groups[3].Value;
+            string code = match.Groups[3].Value;
             // The title is decoded and then re-encoded as UTF-8, so the link always uses one
             // encoding whatever form the page used.
             string title = HttpUtility.UrlDecode(match.Groups[4].Value, Encoding.UTF8).Trim();
             string encodedTitle = HttpUtility.UrlEncode(Encoding.UTF8.GetBytes(title));
-            string address = string.Concat(new string[] { ResourceHost.StringLookup.GetString(6326), part3, ResourceHost.StringLookup.GetString(6412), part2, ResourceHost.StringLookup.GetString(6418), encodedTitle, ResourceHost.StringLookup.GetString(6424) });
+            string address = string.Concat(new string[] { ResourceHost.StringLookup.GetString(6326), code, ResourceHost.StringLookup.GetString(6412), part2, ResourceHost.StringLookup.GetString(6418), encodedTitle, ResourceHost.StringLookup.GetString(6424) });
             // The window title is changed only while this item is processed. It is restored
             // afterwards so the next item starts from the same page/day text.
             string oldText = this.Text;
-            this.Text = this.Text + ResourceHost.StringLookup.GetString(6438) + part1 + ResourceHost.StringLookup.GetString(6456);
-            HunteeInfo info = new HunteeInfo(time, part3, part1, address);
+            this.Text = this.Text + ResourceHost.StringLookup.GetString(6438) + itemTitle + ResourceHost.StringLookup.GetString(6456);
+            HunteeInfo info = new HunteeInfo(time, code, itemTitle, address);
             ProcessItem(info);
             this.Text = oldText;
         }

@@ -11,7 +11,7 @@ namespace 上市公司公告搜索
             ComponentResourceManager resources = new ComponentResourceManager(typeof(FormSearch));
             this.criteriaGroupBox = new GroupBox();
             this.companyCodesBox = new TextBox();
-            this.resultsGroupBox = new GroupBox();
+            this.keywordGroupBox = new GroupBox();
             this.bodyMismatchRadio = new RadioButton();
             this.bodyMatchRadio = new RadioButton();
             this.keywordLayout = new TableLayoutPanel();
@@ -46,7 +46,7 @@ namespace 上市公司公告搜索
             this.autoSaveCheckBox = new CheckBox();
             this.reportAfterSearchCheckBox = new CheckBox();
             this.criteriaGroupBox.SuspendLayout();
-            this.resultsGroupBox.SuspendLayout();
+            this.keywordGroupBox.SuspendLayout();
             this.rangeGroupBox.SuspendLayout();
             this.optionsGroupBox.SuspendLayout();
             this.radioPanel.SuspendLayout();
@@ -67,16 +67,16 @@ namespace 上市公司公告搜索
             this.companyCodesBox.Size = new Size(406, 20);
             this.companyCodesBox.TabIndex = 3;
 
-            this.resultsGroupBox.BackColor = Color.Transparent;
-            this.resultsGroupBox.Controls.Add(this.bodyMismatchRadio);
-            this.resultsGroupBox.Controls.Add(this.bodyMatchRadio);
-            this.resultsGroupBox.Controls.Add(this.keywordLayout);
-            this.resultsGroupBox.Location = new Point(19, 151);
-            this.resultsGroupBox.Name = ResourceHost.StringLookup.GetString(9210);
-            this.resultsGroupBox.Size = new Size(418, 456);
-            this.resultsGroupBox.TabIndex = 3;
-            this.resultsGroupBox.TabStop = false;
-            this.resultsGroupBox.Text = ResourceHost.StringLookup.GetString(9232);
+            this.keywordGroupBox.BackColor = Color.Transparent;
+            this.keywordGroupBox.Controls.Add(this.bodyMismatchRadio);
+            this.keywordGroupBox.Controls.Add(this.bodyMatchRadio);
+            this.keywordGroupBox.Controls.Add(this.keywordLayout);
+            this.keywordGroupBox.Location = new Point(19, 151);
+            this.keywordGroupBox.Name = ResourceHost.StringLookup.GetString(9210);
+            this.keywordGroupBox.Size = new Size(418, 456);
+            this.keywordGroupBox.TabIndex = 3;
+            this.keywordGroupBox.TabStop = false;
+            this.keywordGroupBox.Text = ResourceHost.StringLookup.GetString(9232);
 
             this.bodyMismatchRadio.AutoSize = true;
             this.bodyMismatchRadio.Location = new Point(6, 86);
@@ -192,7 +192,7 @@ namespace 上市公司公告搜索
             this.optionsGroupBox.BackColor = Color.White;
             this.optionsGroupBox.Controls.Add(this.radioPanel);
             this.optionsGroupBox.Controls.Add(this.criteriaGroupBox);
-            this.optionsGroupBox.Controls.Add(this.resultsGroupBox);
+            this.optionsGroupBox.Controls.Add(this.keywordGroupBox);
             this.optionsGroupBox.Location = new Point(12, 82);
             this.optionsGroupBox.Name = ResourceHost.StringLookup.GetString(10108);
             this.optionsGroupBox.Size = new Size(453, 622);
@@ -372,8 +372,8 @@ namespace 上市公司公告搜索
             this.Load += new System.EventHandler(this.OnFormLoad);
             this.criteriaGroupBox.ResumeLayout(false);
             this.criteriaGroupBox.PerformLayout();
-            this.resultsGroupBox.ResumeLayout(false);
-            this.resultsGroupBox.PerformLayout();
+            this.keywordGroupBox.ResumeLayout(false);
+            this.keywordGroupBox.PerformLayout();
             this.rangeGroupBox.ResumeLayout(false);
             this.rangeGroupBox.PerformLayout();
             this.optionsGroupBox.ResumeLayout(false);

@@ -176,7 +176,7 @@ namespace 上市公司公告搜索
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private bool PassesFilters(HunteeInfo item)
+        private bool IsAlreadySaved(HunteeInfo item)
         {
             if (!listingRadio.Checked)
             {
@@ -202,9 +202,8 @@ namespace 上市公司公告搜索
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool ShouldKeepItem(HunteeInfo item)
         {
-            // An item that passes the filters is one already seen or outside the date window, so
-            // it is rejected here; the test is inverted on purpose.
-            if (PassesFilters(item))
+            // In listing mode an item already in the saved results is rejected here.
+            if (IsAlreadySaved(item))
             {
                 return false;
             }

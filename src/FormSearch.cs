@@ -40,7 +40,7 @@ namespace 上市公司公告搜索
         private IContainer components;
         private GroupBox criteriaGroupBox;
         private TextBox companyCodesBox;
-        private GroupBox resultsGroupBox;
+        private GroupBox keywordGroupBox;
         private TableLayoutPanel keywordLayout;
         private GroupBox rangeGroupBox;
         private Label rangeLabel;

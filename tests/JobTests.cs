@@ -149,7 +149,7 @@ public class JobTests : FormTest
         Assert.True((bool)Call("TryLoadSavedEntries"));
         Assert.Equal(March1, Get<DateTime>("titleModeSavedDate"));
         Get<RadioButton>("listingRadio").Checked = true;
-        Assert.True((bool)Call("PassesFilters", first));
+        Assert.True((bool)Call("IsAlreadySaved", first));
     }
 
     [Fact]

@@ -84,20 +84,20 @@ public class RuleTests : FormTest
         HunteeInfo item = new HunteeInfo("2017-03-01", "000001", "年报", "u");
         Get<List<string>>("titleModeSavedEntries").Add(item.ToString());
         Set("titleModeSavedDate", new DateTime(2017, 3, 1));
-        Assert.False(Is("PassesFilters", item));
+        Assert.False(Is("IsAlreadySaved", item));
 
         Get<RadioButton>("listingRadio").Checked = true;
-        Assert.True(Is("PassesFilters", item));
+        Assert.True(Is("IsAlreadySaved", item));
         Assert.False(Is("ShouldKeepItem", item));
-        Assert.False(Is("PassesFilters", new HunteeInfo("2017-03-02", "000001", "年报", "u")));
-        Assert.False(Is("PassesFilters", new HunteeInfo("2017-03-01", "000001", "年报", "v")));
+        Assert.False(Is("IsAlreadySaved", new HunteeInfo("2017-03-02", "000001", "年报", "u")));
+        Assert.False(Is("IsAlreadySaved", new HunteeInfo("2017-03-01", "000001", "年报", "v")));
 
         Get<RadioButton>("bodyMismatchRadio").Checked = true;
-        Assert.False(Is("PassesFilters", item));
+        Assert.False(Is("IsAlreadySaved", item));
         Get<List<string>>("urlModeSavedEntries").Add(item.ToString());
-        Assert.False(Is("PassesFilters", item));
+        Assert.False(Is("IsAlreadySaved", item));
         Set("urlModeSavedDate", new DateTime(2017, 3, 1));
-        Assert.True(Is("PassesFilters", item));
+        Assert.True(Is("IsAlreadySaved", item));
     }
 
     [Fact]
