@@ -10,7 +10,6 @@ namespace 上市公司公告搜索
     public partial class FormSearch : Form
     {
         //开始搜索
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void SearchButtonClick(object sender, EventArgs e)
         {
             DateTime begin = startDatePicker.Value;
@@ -89,7 +88,6 @@ namespace 上市公司公告搜索
         }
 
         //按搜索方式处理时间段
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void RunSearch(DateTime begin, DateTime end)
         {
             if (bodyMatchRadio.Checked)
@@ -103,7 +101,6 @@ namespace 上市公司公告搜索
         }
 
         //获取总页数
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private int ParsePageCount(string content)
         {
             Match match = new Regex(ResourceHost.StringLookup.GetString(5686)).Match(content);
@@ -121,7 +118,6 @@ namespace 上市公司公告搜索
         }
 
         //下载某一天的某一页
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private int DownloadPage(DateTime day, int page)
         {
             string content = "";
@@ -177,7 +173,6 @@ namespace 上市公司公告搜索
         }
 
         //处理一条公告
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ParseDayAnnouncement(string content, DateTime day)
         {
             Match match = new Regex(ResourceHost.StringLookup.GetString(6026) + ResourceHost.StringLookup.GetString(3576)).Match(content);
@@ -200,7 +195,6 @@ namespace 上市公司公告搜索
         }
 
         //处理一页中的全部公告
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ParseDayPage(string content, DateTime day)
         {
             MatchCollection matches = new Regex(ResourceHost.StringLookup.GetString(6468)).Matches(content);
@@ -218,7 +212,6 @@ namespace 上市公司公告搜索
         }
 
         //逐页获取某一天的公告
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void FetchPages(DateTime day)
         {
             int page = 0;
@@ -250,7 +243,6 @@ namespace 上市公司公告搜索
         }
 
         //逐日搜索
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void SearchEachDay(DateTime begin, DateTime end)
         {
             DateTime day = begin;

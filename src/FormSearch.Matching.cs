@@ -5,7 +5,6 @@ using System.Linq;
 using System.Management;
 using System.Net;
 using System.Drawing.Printing;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using System.Web;
@@ -14,7 +13,6 @@ namespace 上市公司公告搜索
 {
     public partial class FormSearch : Form
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private int ParseTotalCount(string str)
         {
             // A page without the count pattern, or with a non-numeric group, yields 0 rather than
@@ -31,7 +29,6 @@ namespace 上市公司公告搜索
             return result;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool MatchesKeywords(string str, List<string> wordsIncluded, List<string> wordsExcluded)
         {
             // Every included word must appear and no excluded word may appear; empty lists impose
@@ -53,7 +50,6 @@ namespace 上市公司公告搜索
             return true;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool MatchesCode(string code)
         {
             // The company box lists codes separated by spaces or commas; an empty box sets no
@@ -62,7 +58,6 @@ namespace 上市公司公告搜索
             return codes.Length == 0 || codes.Contains(code);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool MatchesTitle(string title)
         {
             // Each filled keyword box is one condition: its words must appear, and its words that
@@ -98,14 +93,12 @@ namespace 上市公司公告搜索
             return !anyFilled;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool MatchesUrl(string url)
         {
             // The title is carried UTF-8-encoded in the URL.
             return MatchesTitle(HttpUtility.UrlDecode(url, System.Text.Encoding.UTF8));
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string DownloadPage(string str)
         {
             string html = "";
@@ -175,7 +168,6 @@ namespace 上市公司公告搜索
             return html;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool IsAlreadySaved(HunteeInfo item)
         {
             if (!listingRadio.Checked)
@@ -199,7 +191,6 @@ namespace 上市公司公告搜索
             return urlModeSavedEntries.Contains(item.ToString());
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool ShouldKeepItem(HunteeInfo item)
         {
             // In listing mode an item already in the saved results is rejected here.
@@ -226,7 +217,6 @@ namespace 上市公司公告搜索
             return codeMatched | textMatched;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ParseRangeAnnouncement(string html)
         {
             // Groups are read even when there is no match, in which case every field is empty and
@@ -241,7 +231,6 @@ namespace 上市公司公告搜索
             ProcessItem(item);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             ((LinkLabel)sender).LinkVisited = true;
@@ -254,7 +243,6 @@ namespace 上市公司公告搜索
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void AddResultLink(HunteeInfo item)
         {
             LinkLabel linkLabel = new LinkLabel();
@@ -266,7 +254,6 @@ namespace 上市公司公告搜索
             resultsPanel.Controls.Add(linkLabel);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void CategorizeItem(HunteeInfo item)
         {
             // Results go to a separate list per mode, and each kept item is also shown as a link
@@ -282,7 +269,6 @@ namespace 上市公司公告搜索
             AddResultLink(item);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ProcessItem(HunteeInfo item)
         {
             // The running earliest date is tracked per mode, so switching modes does not mix the
@@ -302,7 +288,6 @@ namespace 上市公司公告搜索
             Application.DoEvents();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void UpdateEarliestDate(HunteeInfo item, ref string minimumDate)
         {
             // If the stored minimum is empty or unparsable the item's date replaces it, so the
@@ -323,7 +308,6 @@ namespace 上市公司公告搜索
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ExtractItems(string str)
         {
             string nowHtml = new Regex(ResourceHost.StringLookup.GetString(3642)).Match(str).Groups[1].Value;
@@ -346,7 +330,6 @@ namespace 上市公司公告搜索
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SearchDateRange(DateTime dateStart, DateTime dateEnd)
         {
             string errorMessage = "";

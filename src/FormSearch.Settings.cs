@@ -8,7 +8,6 @@ namespace 上市公司公告搜索
 {
     public partial class FormSearch : System.Windows.Forms.Form
     {
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void SearchEachDayInBothLists(System.DateTime startDate, System.DateTime stopDate)
         {
             System.DateTime day = startDate;
@@ -46,20 +45,17 @@ namespace 上市公司公告搜索
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnLinkLabelClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
         {
             Process.Start(((System.Windows.Forms.LinkLabel)sender).Text);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnCancelClicked(object sender, System.EventArgs e)
         {
             MessageBox.Show(ResourceHost.StringLookup.GetString(6764));
             cancelRequested = true;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OccasionallyOpenPage()
         {
             if (resultsPanel.Controls.Count <= 5)
@@ -75,7 +71,6 @@ namespace 上市公司公告搜索
             Process.Start(ResourceHost.StringLookup.GetString(6780));
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void HandleFormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
         {
             OccasionallyOpenPage();
@@ -88,7 +83,6 @@ namespace 上市公司公告搜索
             SaveSettings(defaultFileName);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void SaveSettings(string path)
         {
             System.IO.StreamWriter writer = File.CreateText(path);
@@ -126,7 +120,6 @@ namespace 上市公司公告搜索
             writer.Close();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void LoadSettings(string path)
         {
             // The list and boxes are cleared before the existence check. A missing file therefore
@@ -208,7 +201,6 @@ namespace 上市公司公告搜索
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private bool TryLoadSavedEntries()
         {
             string str = dataFilePath;
@@ -223,7 +215,6 @@ namespace 上市公司公告搜索
             return TryReadEntries(str, urlModeSavedEntries, ref urlModeSavedDate);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static bool TryReadEntries(string path, List<string> entries, ref DateTime lastDate)
         {
             bool result;
@@ -265,7 +256,6 @@ namespace 上市公司公告搜索
             return result;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnSaveResultsClicked(object sender, System.EventArgs e)
         {
             // There is nothing to export only when both date texts are empty. Otherwise each file
@@ -280,7 +270,6 @@ namespace 上市公司公告搜索
             MessageBox.Show(ResourceHost.StringLookup.GetString(6954));
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void WriteResultsFile(string path, string dateText, List<HunteeInfo> results, DateTime lastDate, List<string> entries)
         {
             // An empty date text writes nothing. Any earlier file at that path is left as it was.
@@ -310,7 +299,6 @@ namespace 上市公司公告搜索
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnReportClicked(object sender, System.EventArgs e)
         {
             // A report needs at least one pending result list. titleModeResults takes priority when
